@@ -393,7 +393,7 @@ namespace PanelMaker
         }
 
         /// <summary>
-        /// Base folder comes from the first line of a fixed file on drive C:, falling back to
+        /// Base folder comes from the first line of folder.dat in the install folder, falling back to
         /// Documents; "heartyLadder" is then appended to whichever base is used.
         /// </summary>
         static public string HeartyLadderDataFolder
@@ -406,7 +406,7 @@ namespace PanelMaker
                 StreamReader sr = null;
                 try
                 {
-                    sr = new StreamReader(@"c:\heartyladder\folder.dat", Encoding.GetEncoding(932));
+                    sr = new StreamReader(InstallFolder + @"\folder.dat", Encoding.GetEncoding(932));
                     fflg = true;
                     if (sr.Peek() > -1)
                     {
@@ -501,6 +501,8 @@ namespace PanelMaker
         static public string NewProjectFolder = "";
         static public string SansyouImageFolder = "";
         static public string SansyouSoundFolder = "";
+        /// <summary>The target program's install folder.</summary>
+        static public string InstallFolder = @"c:\heartyladder";
 
         /// <summary>
         /// port is parsed as a number, falling back to 1 when it is not numeric. Which sender runs
@@ -557,6 +559,7 @@ namespace PanelMaker
                 // The default here is 5, while the field's initial value is 10; which one applies
                 // depends on whether a file was loaded.
                 TalkSpeed = of.GetValue("TalkSpeed", 5);
+                InstallFolder = of.GetValue("InstallFolder", @"c:\heartyladder");
             }
             catch
             {
@@ -579,6 +582,7 @@ namespace PanelMaker
             of.SetValue("SansyouSoundFolder", SansyouSoundFolder);
             of.SetValue("TalkerName", TalkerName);
             of.SetValue("TalkSpeed", TalkSpeed);
+            of.SetValue("InstallFolder", InstallFolder);
 
             of.Save(fnm);
         }

@@ -106,7 +106,7 @@ namespace PanelMaker
         }
         void WriteLog(string s)
         {
-            System.IO.FileStream fs = System.IO.File.Open("c:\\heartyladder\\btoErrorLog.txt", System.IO.FileMode.Append);
+            System.IO.FileStream fs = System.IO.File.Open(CData.InstallFolder + "\\btoErrorLog.txt", System.IO.FileMode.Append);
             System.IO.StreamWriter sw = new System.IO.StreamWriter(fs, Encoding.GetEncoding(932));
             sw.WriteLine(DateTime.Now.ToShortDateString() + " " + s);
             sw.Close();

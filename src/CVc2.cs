@@ -30,7 +30,7 @@ namespace PanelMaker
             {
                 Int16 err;
                 void* eerr = &err;
-                ins = AqKanji2Koe_Create(@"c:\heartyladder\aq_dic", (System.IntPtr)eerr);
+                ins = AqKanji2Koe_Create(CData.InstallFolder + @"\aq_dic", (System.IntPtr)eerr);
             }
         }
         public static string Convert(string knj)

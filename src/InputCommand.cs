@@ -38,7 +38,7 @@ namespace PanelMaker
         protected Bitmap GetPanelImageFileName(string nm,int pnum)
         {
             string paneldatafolder = CPanelFileInfo.TblFolder;
-            string askpaneldatafolder = (CPanelFileInfo.isAiPanel) ? CData.HeartyAiRunFolder + "\\パネルデータ" : "c:\\heartyladder\\パネルデータ";
+            string askpaneldatafolder = (CPanelFileInfo.isAiPanel) ? CData.HeartyAiRunFolder + "\\パネルデータ" : CData.InstallFolder + "\\パネルデータ";
             string sel;
             if (System.IO.File.Exists(paneldatafolder + "\\" + nm))
             {

@@ -144,9 +144,9 @@ namespace PanelMaker
 
 			// Speech synthesis is offered only when both native libraries and the phont folder
 			// exist. Otherwise AquestTalkHandle stays zero and the group stays hidden.
-			if (System.IO.File.Exists("c:\\heartyladder\\AquesTalk2Da.dll") &&
-				System.IO.File.Exists("c:\\heartyladder\\AquesTalk2.dll") &&
-				System.IO.Directory.Exists("c:\\heartyladder\\phont"))
+			if (System.IO.File.Exists(CData.InstallFolder + "\\AquesTalk2Da.dll") &&
+				System.IO.File.Exists(CData.InstallFolder + "\\AquesTalk2.dll") &&
+				System.IO.Directory.Exists(CData.InstallFolder + "\\phont"))
 			{
 				AquestTalkHandle = AquesTalk2Da_Create();
 				GP_ForAquesTalk.Visible = true;
@@ -326,7 +326,7 @@ namespace PanelMaker
 				catch{};
 				
 				// The template file supplies the format header, and only its samples are replaced.
-				ret.loadWav("c:\\heartyladder\\無音.wav");
+				ret.loadWav(CData.InstallFolder + "\\無音.wav");
 
 				ret.SetWaveData16(mdata);
 			}
@@ -1100,7 +1100,7 @@ namespace PanelMaker
 				{
 					foreach (ButtonPanel bp in MainForm.ButtonPanelList)
 					{
-						ButtonInfo bi = null;
+						CButtonInfo bi = null;
 						
 						bi = bp.ButtonInfo1;
 						if (CHanyou.isSameFileName(bi.SoundFileName, nm))

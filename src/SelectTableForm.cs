@@ -33,14 +33,14 @@ namespace PanelMaker
 
             filenode = null;
             hl_node = new TreeNode("HeartyLadder");
-            if (Directory.Exists("c:\\heartyladder\\パネルデータ"))
+            if (Directory.Exists(CData.InstallFolder + "\\パネルデータ"))
             {
-                filenode = MakeFileTree("c:\\heartyladder\\パネルデータ", "基本パネル");
+                filenode = MakeFileTree(CData.InstallFolder + "\\パネルデータ", "基本パネル");
                 hl_node.Nodes.Add(filenode);
             }
-            if (Directory.Exists("c:\\heartyladder\\PanelPack"))
+            if (Directory.Exists(CData.InstallFolder + "\\PanelPack"))
             {
-                filenode = MakeFileTree("c:\\heartyladder\\PanelPack", "提供パネル");
+                filenode = MakeFileTree(CData.InstallFolder + "\\PanelPack", "提供パネル");
                 hl_node.Nodes.Add(filenode);
             }
             if (Directory.Exists(CData.HeartyLadderDataFolder))
@@ -77,9 +77,9 @@ namespace PanelMaker
             if (ImageFileMode)
             {
                 hai_node = new TreeNode("サンプル画像");
-                if (Directory.Exists("c:\\heartyladder\\PanelMakerSamples\\サンプル画像"))
+                if (Directory.Exists(CData.InstallFolder + "\\PanelMakerSamples\\サンプル画像"))
                 {
-                    filenode = MakeFileTree("c:\\heartyladder\\PanelMakerSamples\\サンプル画像", "サンプル画像");
+                    filenode = MakeFileTree(CData.InstallFolder + "\\PanelMakerSamples\\サンプル画像", "サンプル画像");
                     hai_node.Nodes.Add(filenode);
                 }
                 if (hai_node.Nodes.Count > 0)

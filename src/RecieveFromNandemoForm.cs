@@ -1,0 +1,12 @@
+using System;
+using System.Windows.Forms;
+
+namespace PanelMaker
+{
+    /// <summary>Learns a remote code (filled by the relay and remote issue).</summary>
+    public class RecieveFromNandemoForm : Form
+    {
+        public string RetData = "";
+        public string ErrorStr = "";
+    }
+}
