@@ -444,7 +444,7 @@ namespace PanelMaker
                     // returned.
                     if (File.Exists(newname))
                     {
-                        newname = CData.GetSoundFileName(Path.GetFileNameWithoutExtension(newname));
+                        newname = CData.GetSoundFileName(CData.GetNewSoundFileName(Path.GetFileNameWithoutExtension(newname)));
                     }
                     we.saveWav(newname);
                     filename = Path.GetFileName(newname);
@@ -461,7 +461,7 @@ namespace PanelMaker
                 var newname = CData.GetSoundFolder() + "\\" + filename;
                 if (File.Exists(newname))
                 {
-                    newname = CData.GetSoundFileName(Path.GetFileNameWithoutExtension(newname));
+                    newname = CData.GetSoundFileName(CData.GetNewSoundFileName(Path.GetFileNameWithoutExtension(newname)));
                 }
                 we.saveWav(newname);
                 filename = Path.GetFileName(newname);

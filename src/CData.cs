@@ -469,11 +469,11 @@ namespace PanelMaker
                 string tfol = Path.GetDirectoryName(tgfnm);
                 if (pnum == 1)
                 {
-                    org = new Bitmap(tfol + @"\" + fn);
+                    org = new Bitmap(Path.Combine(tfol, fn));
                 }
                 else
                 {
-                    org = new Bitmap(tfol + @"\" + folder);
+                    org = new Bitmap(Path.Combine(tfol, folder));
                 }
                 // Copying to a new Bitmap and disposing the original releases the lock GDI+ keeps
                 // on the source file while a file-loaded Bitmap is alive.

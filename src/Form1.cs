@@ -1078,9 +1078,9 @@ namespace PanelMaker
 			CPanelFileInfo.RemoconName = remocon;
 			CData.NewProjectFolder = this.ED_ProjectFolder.Text;
 			CData.SaveOptionFile("");
-			CData.MakeResourceFolder(true);
 			if(this.SansyouGazouFileName == "")
 			{
+				CData.MakeResourceFolder(true);
 				CPanelFileInfo.TblFileName = "";
 				CPanelFileInfo.TblFolder = "";
 				// Without a reference image, the panel is built blank from the entered sizes and
@@ -1131,9 +1131,13 @@ namespace PanelMaker
 				{
 					srcfile = "MousePanelZ0.tbl";
 				}
+				else if(pk == E_PanelKind.HL_Web)
+				{
+					srcfile = "WebForm.tbl";
+				}
 				else
 				{
-					srcfile = "mainpanel0.tbl";
+					srcfile = "ClickOp0.tbl";
 				}
 				// There is no separator after "work", so the file lands in DataFolder with "work"
 				// prefixed to its name, for example "worka.png".
@@ -1152,7 +1156,7 @@ namespace PanelMaker
 				gr.DrawImage(tmpimg,new Rectangle(0,0,width*xwaku,height*ywaku),new Rectangle(0,0,tmpimg.Width,tmpimg.Height),GraphicsUnit.Pixel);
 				gr.Dispose();
 				tmpimg.Dispose();
-				newimg.Save(srcgazoufile);
+				newimg.Save(srcgazoufile.Replace('\\',Path.DirectorySeparatorChar));
 				sw.WriteLine(Path.GetFileName(srcgazoufile));
 				// The second line holds button width, button height, column count and row count.
 				// Width and height are taken from the text boxes as typed.
@@ -1193,7 +1197,7 @@ namespace PanelMaker
 					}
 					else if(remocon == "NAN")
 					{
-						sw.WriteLine("<なんでもIrリモコンデータ>");
+						sw.WriteLine("<なんでもＩＲリモコンデータ>");
 					}
 					
 					sw.WriteLine("<END>");
@@ -1424,13 +1428,13 @@ namespace PanelMaker
 
 			// The image file named in the table is resolved against the table's folder. A second
 			// image is read only when the table declares two panels.
-			Bitmap	SrcImage = new Bitmap(Path.GetDirectoryName(filename)+"\\"+TblInfo.ImageFile1);
+			Bitmap	SrcImage = new Bitmap(Path.Combine(Path.GetDirectoryName(filename),TblInfo.ImageFile1));
 			MakeButtonFromTable(pinfo,SrcImage,0,back);
 			SrcImage.Dispose();
 			if(TblInfo.PanelSuu == 2)
 			{
 				pinfo.HaveSecondPanel = true;
-				SrcImage = new Bitmap(Path.GetDirectoryName(filename)+"\\"+TblInfo.ImageFile2);
+				SrcImage = new Bitmap(Path.Combine(Path.GetDirectoryName(filename),TblInfo.ImageFile2));
 				MakeButtonFromTable(pinfo,SrcImage,1,back);
 				SrcImage.Dispose();
 			}
@@ -1556,7 +1560,7 @@ namespace PanelMaker
 					string	fileName = CData.GetNewImageFileName("FromTbl");
 					if(fileName != "")
 					{
-						tmpImg.Save(fileName);
+						tmpImg.Save(fileName.Replace('\\',Path.DirectorySeparatorChar));
 						if(num==0)
 						{
 							if(bck)

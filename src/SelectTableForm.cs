@@ -121,7 +121,7 @@ namespace PanelMaker
             int i = folder.Length - 1;
             for (; i >= 0; i--)
             {
-                if (folder[i] == '\\')
+                if (folder[i] == '\\' || folder[i] == Path.DirectorySeparatorChar)
                 {
                     break;
                 }
@@ -154,7 +154,7 @@ namespace PanelMaker
             // Other subfolders are shown only when they contain class.txt.
             if (File.Exists(classfile))
             {
-                return CHanyou.GetLastFolderName(folder);
+                return shortname;
             }
             return "";
         }

@@ -1,0 +1,158 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using PanelMaker;
+using Xunit;
+
+[Collection("Statics")]
+public class ImportTests
+{
+    static string NewFolder()
+    {
+        string d = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+        Directory.CreateDirectory(d);
+        return d;
+    }
+
+    /// <summary>Writes a table (code page 932, CR LF; '|' is a bare LF) and a 40x20 image for each name.</summary>
+    static string WriteTable(string folder, string name, string text, params string[] images)
+    {
+        foreach (string img in images)
+        {
+            using (var bmp = new Bitmap(40, 20)) bmp.Save(Path.Combine(folder, img));
+        }
+        string path = Path.Combine(folder, name);
+        File.WriteAllText(path, text.Replace("\n", "\r\n").Replace("|", "\n"), Encoding.GetEncoding(932));
+        return path;
+    }
+
+    static object Call(object o, string method, params object[] args)
+    {
+        try
+        {
+            return o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
+        }
+        catch (TargetInvocationException e)
+        {
+            throw e.InnerException;
+        }
+    }
+
+    static T Field<T>(object o, string name)
+    {
+        return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+    }
+
+    [Fact]
+    public void LoadPanelDataReadsEachPartOfTheFormat()
+    {
+        string d = NewFolder();
+        Size screen = CPanelFileInfo.ScreenSize;
+        // Two panels, all eight numbers, a short row, trailing blanks, a tail in any order, a
+        // section with a blank line and an "<END>" ended by LF only.
+        string path = WriteTable(d, "Winctrl0.tbl",
+            "p1.png\tp2.png\n40,20,3,2,1,30,15,1\nBA  @_  J1x \nR\n+A  \n漢字ｶﾅ  A   \n" +
+            "Screen=1280,1024\nSetImeOff\n<ワンタッチ文章>\nA,一\n\nA,二\n<END>|レイアウト名=配置\n<キーマクロ>\nA=ctrl\n<END>\n",
+            "p1.png", "p2.png");
+        try
+        {
+            var t = new CSansyouTableInfo();
+            Assert.True(t.LoadPanelData(path));
+            Assert.Equal(new object[] { "p1.png", "p2.png", 2, 40, 20, 3, 2, true, 30, 15, true, E_SetIme.off, "配置" },
+                new object[] { t.ImageFile1, t.ImageFile2, t.PanelSuu, t.OrgYokoSize, t.OrgTateSize, t.YokoCount, t.TateCount,
+                    t.UseAppliSize, t.YokoSize, t.TateSize, t.ChangeSameSize, t.ImeMode, t.LayoutName });
+            Assert.Equal(new Size(1280, 1024), CPanelFileInfo.ScreenSize);
+            Assert.Equal(new[] { "A,一", "A,二" }, t.TailData["ワンタッチ文章"]);
+            Assert.Equal(new[] { "A=ctrl" }, t.TailData["キーマクロ"]);
+            Assert.Equal(2, t.TailData.Count);
+            Func<int, int, int, string> cell = (p, y, x) =>
+            {
+                var b = t.GetButtonInfo(p, y, x);
+                return new string(new[] { b.MainCommand, b.SubCommand, b.Option, b.Group });
+            };
+            Assert.Equal(new[] { "BA  ", "@_  ", "J1x ", "R   ", "    ", "    ", "+A  ", "    ", "    ", "漢字ｶﾅ", "  A ", "    " },
+                new[] { cell(0, 0, 0), cell(0, 0, 1), cell(0, 0, 2), cell(0, 1, 0), cell(0, 1, 1), cell(0, 1, 2),
+                        cell(1, 0, 0), cell(1, 0, 1), cell(1, 0, 2), cell(1, 1, 0), cell(1, 1, 1), cell(1, 1, 2) });
+        }
+        finally
+        {
+            CPanelFileInfo.ScreenSize = screen;
+        }
+    }
+
+    [Theory]
+    [InlineData("none.tbl", "")]
+    [InlineData("a.tbl", "p1.png\n0,20,1,1\n")]
+    [InlineData("b.tbl", "p1.png\n40,20,1,0\n")]
+    [InlineData("c.tbl", "p1.png\n40,x,1,1\n")]
+    [InlineData("d.tbl", "missing.png\n40,20,1,1\n")]
+    [InlineData("e.tbl", "p1.png\tmissing.png\n40,20,1,1\n")]
+    [InlineData("f.tbl", "p1.png\n40,20,1,1\n@_  \nScreen=big\n")]
+    public void LoadPanelDataRefusesABadTable(string name, string text)
+    {
+        string d = NewFolder();
+        string path = text == "" ? Path.Combine(d, name) : WriteTable(d, name, text, "p1.png");
+        Assert.NotEqual("", new CSansyouTableInfo().ReadPanelData(path));
+    }
+
+    static Form1 NewForm1()
+    {
+        CPanelKind.KindData.Clear();
+        return new Form1();
+    }
+
+    [Fact]
+    public void ImportOfATableThroughFromTablesSteps()
+    {
+        string d = NewFolder();
+        string path = WriteTable(d, "KeyboardPanel0.tbl",
+            "a.png\tb.png\n20,20,2,1\nBA  1A  \n+A  @_  \nレイアウト名=キーボードパネル\n" +
+            "<ワンタッチ文章>\nA,こんにちは\n<END>\n<ＢＴＯリモコンデータ>\n1A=0102\n<END>\n<キーマクロ>\nA=ctrl+c\n<END>\n",
+            "a.png", "b.png");
+        var f = NewForm1();
+        try
+        {
+            // FromTable's steps, up to the editor.
+            var t = new CSansyouTableInfo();
+            Assert.True(t.LoadPanelData(path));
+            var pk = CPanelKind.GetEnumByFileName(path);
+            Assert.Equal(E_PanelKind.AI_Key, pk);
+            Form1.LoadingTblFileName = path;
+            var pinfo = new CPanelFileInfo();
+            pinfo.Init(pk, t.OrgYokoSize, t.OrgTateSize, t.YokoCount, t.TateCount, t.UseAppliSize, t.YokoSize, t.TateSize, t.ChangeSameSize);
+            pinfo.LayoutName = t.LayoutName;
+            CData.ProjectFileName = Path.Combine(d, "p.pnprj");
+            CData.MakeResourceFolder(true);
+            // The read-aloud sounds as FromTable copies them from the table's folder.
+            foreach (string s in new[] { "P0-00-00", "P0--00", "P0-01" })
+            {
+                File.WriteAllText(CData.GetSoundFileName(s), "");
+            }
+            using (var bmp = new Bitmap(Path.Combine(d, t.ImageFile1))) Call(f, "MakeButtonFromTable", pinfo, bmp, 0, false);
+            pinfo.HaveSecondPanel = true;
+            using (var bmp = new Bitmap(Path.Combine(d, t.ImageFile2))) Call(f, "MakeButtonFromTable", pinfo, bmp, 1, false);
+            Call(f, "SetButtonCommandByTableData", t, pinfo, pk);
+
+            var images = pinfo.ButtonInfo1.Concat(pinfo.ButtonInfo2).Select(b => b.ImageFileName).ToList();
+            Assert.Equal(4, images.Distinct().Count());
+            Assert.All(images, i => Assert.True(File.Exists(Path.Combine(d, "p_Resource", "Image", i + ".png"))));
+            Assert.Equal(new[] { "P0-00-00", "P0--00", "P0-01" },
+                new[] { pinfo.ButtonInfo1[0].SoundFileName, pinfo.HorizonSound1[0], pinfo.VerticalSound1[1] });
+            Assert.Equal("BTO", CPanelFileInfo.RemoconName);
+            Assert.Equal("キーボードパネル", pinfo.LayoutName);
+            var c = new[] { pinfo.ButtonInfo1[0].Command, pinfo.ButtonInfo1[1].Command, pinfo.ButtonInfo2[0].Command, pinfo.ButtonInfo2[1].Command };
+            Assert.Equal("BA1A+A@_", new string(c.SelectMany(x => new[] { x.Command, x.SubCommand }).ToArray()));
+            Assert.Equal("こんにちは", c[0].StringData);
+            Assert.Equal(new[] { "0102" }, c[1].StringList);
+            Assert.Equal("ctrl+c", c[2].StringData);
+        }
+        finally
+        {
+            f.Dispose();
+        }
+    }
+}
