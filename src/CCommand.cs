@@ -422,7 +422,7 @@ namespace PanelMaker
                     var pl = xdir.Length - 1;
                     for (; pl > 2; pl--)
                     {
-                        if (xdir[pl] == '\\')
+                        if (xdir[pl] == '\\' || xdir[pl] == Path.DirectorySeparatorChar)
                         {
                             break;
                         }

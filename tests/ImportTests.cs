@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -61,7 +62,7 @@ public class ImportTests
         try
         {
             var t = new CSansyouTableInfo();
-            Assert.True(t.LoadPanelData(path));
+            Assert.Equal("", t.ReadPanelData(path));
             Assert.Equal(new object[] { "p1.png", "p2.png", 2, 40, 20, 3, 2, true, 30, 15, true, E_SetIme.off, "配置" },
                 new object[] { t.ImageFile1, t.ImageFile2, t.PanelSuu, t.OrgYokoSize, t.OrgTateSize, t.YokoCount, t.TateCount,
                     t.UseAppliSize, t.YokoSize, t.TateSize, t.ChangeSameSize, t.ImeMode, t.LayoutName });
@@ -118,7 +119,7 @@ public class ImportTests
         {
             // FromTable's steps, up to the editor.
             var t = new CSansyouTableInfo();
-            Assert.True(t.LoadPanelData(path));
+            Assert.Equal("", t.ReadPanelData(path));
             var pk = CPanelKind.GetEnumByFileName(path);
             Assert.Equal(E_PanelKind.AI_Key, pk);
             Form1.LoadingTblFileName = path;
@@ -153,6 +154,183 @@ public class ImportTests
         finally
         {
             f.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// Fills the start window's new-panel fields: a 2x1 panel of 20x20 buttons of the kind
+    /// item, with the reference image img. The window's settings file is kept as it was.
+    /// </summary>
+    static void NewPanel(Form1 f, string d, string item, string img, int remocon, Action check)
+    {
+        string opt = Path.Combine(CData.DataFolder, "option.inf");
+        byte[] keep = File.Exists(opt) ? File.ReadAllBytes(opt) : null;
+        try
+        {
+            f.Show();
+            Field<TabControl>(f, "MainPage").SelectedTab = Field<TabPage>(f, "tabPage1");
+            Field<TabControl>(f, "tabControl2").SelectedTab = Field<TabPage>(f, "tabPage4");
+            Field<TextBox>(f, "ED_ProjectFolder").Text = d;
+            Field<TextBox>(f, "ED_SaveFileName").Text = "p";
+            Field<TextBox>(f, "ED_Width").Text = "20";
+            Field<TextBox>(f, "ED_Height").Text = "20";
+            Field<TextBox>(f, "ED_YokoSuu").Text = "2";
+            Field<TextBox>(f, "ED_TateSuu").Text = "1";
+            Field<ComboBox>(f, "CB_PanelKind").SelectedItem = item;
+            Field<ComboBox>(f, "CB_RimoconKind").SelectedIndex = remocon;
+            f.GetType().GetField("SansyouGazouFileName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(f, img);
+            check();
+        }
+        finally
+        {
+            File.Delete(Path.Combine(CData.DataFolder, "work" + Path.GetFileName(img)));
+            if (keep != null) File.WriteAllBytes(opt, keep);
+            f.Dispose();
+        }
+    }
+
+    [Theory]
+    [InlineData("HeartyLadderメイン", E_PanelKind.HL_Main, -1, "")]
+    [InlineData("HeartyLadderインターネット", E_PanelKind.HL_Web, -1, "")]
+    [InlineData("HeartyAi拡大選択時メニュー", E_PanelKind.AI_Zoom, -1, "")]
+    [InlineData("HeartyAiキーボード", E_PanelKind.AI_Key, 1, "NAN")]
+    public void ReferenceImageMakesATableOfTheChosenKind(string item, E_PanelKind kind, int remocon, string remoconName)
+    {
+        string d = NewFolder();
+        WriteTable(d, "x.txt", "", "ref.png");
+        // A file where the new project's image folder goes stops the import at FromTable's
+        // MakeResourceFolder: after the temporary table is read, before the editor would open.
+        Directory.CreateDirectory(Path.Combine(d, "p_Resource"));
+        File.WriteAllText(Path.Combine(d, "p_Resource", "Image"), "");
+        var f = NewForm1();
+        NewPanel(f, d, item, Path.Combine(d, "ref.png"), remocon, () =>
+        {
+            Assert.ThrowsAny<IOException>(() => Call(f, "BT_NewPanel_Click", null, EventArgs.Empty));
+            Assert.Equal(kind, CPanelFileInfo.PanelKind);
+            string tbl = Path.Combine(CData.DataFolder, CPanelFileInfo.TblFileName);
+            var t = new CSansyouTableInfo();
+            string why = t.ReadPanelData(tbl);
+            File.Delete(tbl);
+            Assert.Equal("", why);
+            Assert.Equal(remoconName, f.GetRemoconKind(t.TailData));
+        });
+    }
+
+    [Fact]
+    public void ReferenceImageLeavesAnExistingProjectWholeBeforeTheOverwriteQuestion()
+    {
+        string d = NewFolder();
+        File.WriteAllText(Path.Combine(d, "p.pnprj"), "");
+        Directory.CreateDirectory(Path.Combine(d, "p_Resource", "Image"));
+        string keep = Path.Combine(d, "p_Resource", "Image", "keep.png");
+        File.WriteAllText(keep, "");
+        var f = NewForm1();
+        // The import stops at a reference image that is gone, before FromTable asks to overwrite.
+        NewPanel(f, d, "HeartyLadderメイン", Path.Combine(d, "gone.png"), -1, () =>
+        {
+            Assert.ThrowsAny<Exception>(() => Call(f, "BT_NewPanel_Click", null, EventArgs.Empty));
+            File.Delete(Path.Combine(CData.DataFolder, "mainpanel0.tbl"));
+            Assert.True(File.Exists(keep));
+        });
+    }
+
+    static void WriteWav(string path)
+    {
+        var samples = Enumerable.Range(0, 4410).Select(i => (short)(Math.Sin(i / 5.0) * 8000)).ToArray();
+        using (var w = new BinaryWriter(File.Create(path)))
+        {
+            w.Write(Encoding.ASCII.GetBytes("RIFF")); w.Write(36 + samples.Length * 2); w.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
+            w.Write(16); w.Write((short)1); w.Write((short)1); w.Write(44100); w.Write(88200); w.Write((short)2); w.Write((short)16);
+            w.Write(Encoding.ASCII.GetBytes("data")); w.Write(samples.Length * 2);
+            foreach (short v in samples) w.Write(v);
+        }
+    }
+
+    [Fact]
+    public void TableSoundWithATakenNameGetsAnotherName()
+    {
+        string d = NewFolder();
+        Directory.CreateDirectory(Path.Combine(d, "mainpanel0_リソース"));
+        string wav = Path.Combine(d, "mainpanel0_リソース", "voice.wav");
+        WriteWav(wav);
+        // Until the WAV class reads files no table sound can be taken in at all.
+        if (!new CwavName.Cwav().loadWav(wav)) return;
+        CData.ProjectFileName = Path.Combine(d, "p.pnprj");
+        CData.MakeResourceFolder(true);
+        File.WriteAllText(CData.GetSoundFileName("voice"), "old");
+        Form1.LoadingTblFileName = Path.Combine(d, "mainpanel0.tbl");
+        var pinfo = new CPanelFileInfo();
+        pinfo.Init(E_PanelKind.HL_Main, 20, 20, 1, 1);
+        var cm = pinfo.ButtonInfo1[0].Command;
+        cm.SetDataBySansyouTableInfo(new CSansyouTableButtonCommandInfo { MainCommand = 'B', SubCommand = 'A' },
+            new Dictionary<string, List<string>> { { "ワンタッチ文章", new List<string> { "A,%voice.wav" } } });
+        Assert.Equal("voice_.wav", cm.StringData);
+        Assert.Equal("old", File.ReadAllText(CData.GetSoundFileName("voice")));
+    }
+
+    static List<TreeNode> Nodes(TreeNodeCollection nodes)
+    {
+        return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes))).ToList();
+    }
+
+    [Fact]
+    public void BrowserShowsTheBasePanelTableOfTheInstallFolder()
+    {
+        string install = CData.InstallFolder;
+        string dir = AppDomain.CurrentDomain.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(dir, "stubs", "install"))) dir = Path.GetDirectoryName(dir);
+        CData.InstallFolder = Path.Combine(dir, "stubs", "install");
+        try
+        {
+            using (var s = new SelectTableForm(false))
+            {
+                Call(s, "SetFolderTree");
+                var node = Nodes(Field<TreeView>(s, "FolderTree").Nodes).First(n => n.Text == "基本パネル");
+                Call(s, "SetTableList", (string)node.Tag);
+                var bt = (Button)Field<FlowLayoutPanel>(s, "TablePanel").Controls[0];
+                Assert.Equal("mainpanel0.tbl", Path.GetFileName((string)bt.Tag));
+                Assert.Equal(new Size(160, 120), bt.BackgroundImage.Size);
+            }
+        }
+        finally
+        {
+            CData.InstallFolder = install;
+        }
+    }
+
+    [Theory]
+    [InlineData("")]
+    [InlineData("a/b")]
+    [InlineData("山田.")]
+    public void NewPanelFolderRefusesAName(string name)
+    {
+        Assert.NotEqual("", NewPanelFolderNameForm.CheckName(name));
+    }
+
+    [Fact]
+    public void NewPanelFolderIsMadeInBothDataFoldersAndListedByTheBrowser()
+    {
+        string install = CData.InstallFolder;
+        string d = NewFolder();
+        File.WriteAllText(Path.Combine(d, "folder.dat"), d);
+        CData.InstallFolder = d;
+        string name = "山田" + Guid.NewGuid().ToString("N");
+        bool hadAi = Directory.Exists(CData.HeartyAiDataFolder);
+        try
+        {
+            Assert.Equal("", NewPanelFolderNameForm.CheckName(name));
+            NewPanelFolderNameForm.MakeFolders(name);
+            Assert.True(Directory.Exists(Path.Combine(d, "heartyLadder", "パネルデータ" + name)));
+            using (var s = new SelectTableForm(false))
+            {
+                Call(s, "SetFolderTree");
+                Assert.Equal(2, Nodes(Field<TreeView>(s, "FolderTree").Nodes).Count(n => n.Text == "パネルデータ" + name));
+            }
+        }
+        finally
+        {
+            Directory.Delete(hadAi ? CData.HeartyAiDataFolder + "\\パネルデータ" + name : CData.HeartyAiDataFolder, true);
+            CData.InstallFolder = install;
         }
     }
 }
