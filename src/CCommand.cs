@@ -439,7 +439,7 @@ namespace PanelMaker
                     CwavName.Cwav we = SelectSoundForm.SetMainFile(fnm2, false);
                     filename = Path.GetFileName(fnm2);
                     var newname = CData.GetSoundFolder() + "\\" + filename;
-                    // When the name is already taken in the sound folder, CData.GetSoundFileName
+                    // When the name is already taken in the sound folder, CData.GetNewSoundFileName
                     // supplies a different name. Only the file name, without the folder, is
                     // returned.
                     if (File.Exists(newname))

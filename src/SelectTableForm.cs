@@ -126,7 +126,7 @@ namespace PanelMaker
                     break;
                 }
             }
-            // With no backslash, i ends at -1 and becomes 0, so the whole string is the short
+            // With no separator, i ends at -1 and becomes 0, so the whole string is the short
             // name.
             i++;
             string shortname = folder.Substring(i);
