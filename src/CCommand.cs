@@ -422,7 +422,7 @@ namespace PanelMaker
                     var pl = xdir.Length - 1;
                     for (; pl > 2; pl--)
                     {
-                        if (xdir[pl] == '\\')
+                        if (xdir[pl] == '\\' || xdir[pl] == Path.DirectorySeparatorChar)
                         {
                             break;
                         }
@@ -439,12 +439,12 @@ namespace PanelMaker
                     CwavName.Cwav we = SelectSoundForm.SetMainFile(fnm2, false);
                     filename = Path.GetFileName(fnm2);
                     var newname = CData.GetSoundFolder() + "\\" + filename;
-                    // When the name is already taken in the sound folder, CData.GetSoundFileName
+                    // When the name is already taken in the sound folder, CData.GetNewSoundFileName
                     // supplies a different name. Only the file name, without the folder, is
                     // returned.
                     if (File.Exists(newname))
                     {
-                        newname = CData.GetSoundFileName(Path.GetFileNameWithoutExtension(newname));
+                        newname = CData.GetSoundFileName(CData.GetNewSoundFileName(Path.GetFileNameWithoutExtension(newname)));
                     }
                     we.saveWav(newname);
                     filename = Path.GetFileName(newname);
@@ -461,7 +461,7 @@ namespace PanelMaker
                 var newname = CData.GetSoundFolder() + "\\" + filename;
                 if (File.Exists(newname))
                 {
-                    newname = CData.GetSoundFileName(Path.GetFileNameWithoutExtension(newname));
+                    newname = CData.GetSoundFileName(CData.GetNewSoundFileName(Path.GetFileNameWithoutExtension(newname)));
                 }
                 we.saveWav(newname);
                 filename = Path.GetFileName(newname);

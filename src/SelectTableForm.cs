@@ -121,12 +121,12 @@ namespace PanelMaker
             int i = folder.Length - 1;
             for (; i >= 0; i--)
             {
-                if (folder[i] == '\\')
+                if (folder[i] == '\\' || folder[i] == Path.DirectorySeparatorChar)
                 {
                     break;
                 }
             }
-            // With no backslash, i ends at -1 and becomes 0, so the whole string is the short
+            // With no separator, i ends at -1 and becomes 0, so the whole string is the short
             // name.
             i++;
             string shortname = folder.Substring(i);
@@ -154,7 +154,7 @@ namespace PanelMaker
             // Other subfolders are shown only when they contain class.txt.
             if (File.Exists(classfile))
             {
-                return CHanyou.GetLastFolderName(folder);
+                return shortname;
             }
             return "";
         }
