@@ -113,7 +113,7 @@ namespace PanelMaker
             StreamReader sr = null;
             try
             {
-                sr = new StreamReader(Application.StartupPath + @"\PanelMakerKeyCode.tbl",
+                sr = new StreamReader(JikkouFolder + @"\PanelMakerKeyCode.tbl",
                 Encoding.GetEncoding(932));
                 fflg = true;
 
@@ -635,11 +635,12 @@ namespace PanelMaker
             }
         }
 
+        /// <summary>The folder of this program's exe; the tables beside it are read from here.</summary>
         public static string JikkouFolder
         {
             get
             {
-                return Path.GetDirectoryName(Application.ExecutablePath);
+                return AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
             }
         }
 

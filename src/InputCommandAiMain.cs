@@ -306,9 +306,9 @@ namespace PanelMaker {
                         var f_error = false;
                         // Rejects a text that ends in ".wav", because a 'B' command whose text
                         // ends that way would read like a sound file command. The length check
-                        // keeps Substring from failing on short text. Texts of five characters or
-                        // fewer are not tested.
-                        if (this.ED_Tanbun.Text.Length > 5) {
+                        // keeps Substring from failing on short text. Texts of four characters or
+                        // fewer are not tested; ".wav" alone still reads back as text.
+                        if (this.ED_Tanbun.Text.Length > 4) {
                             if (CHanyou.StrConvFileNameToUpper(this.ED_Tanbun.Text.Substring(this.ED_Tanbun.Text.Length - 4)) == ".WAV") {
                                 MessageBox.Show("最後に「.wav」は付けられません");
                                 f_error = true;

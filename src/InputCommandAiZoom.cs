@@ -15,7 +15,7 @@ namespace PanelMaker
         private List<Panel> CommandPanels;
 
         // 初期値保存用
-        private CCommand InitPara = new CCommandHLKikiSousa();
+        private CCommand InitPara = new CCommandAIZoom();
 
         public InputCommandAiZoom()
         {

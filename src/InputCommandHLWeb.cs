@@ -11,7 +11,7 @@ namespace PanelMaker
     {
         // ボタン情報
         protected E_CommandKind Command;
-        CCommand InitPara = new CCommandHLMain();
+        CCommand InitPara = new CCommandHLWeb();
         // コマンド入力インターフェイスのパネルリスト
         List<Panel> CommandPanels;
 
