@@ -120,14 +120,14 @@ namespace PanelMaker
             this.CB_Key.DropDownStyle = ComboBoxStyle.DropDownList;
             this.CB_Key.Location = new Point(270, 28);
             this.CB_Key.Name = "CB_Key";
-            this.CB_Key.Size = new Size(150, 26);
+            this.CB_Key.Size = new Size(145, 26);
             this.CB_Key.TabIndex = 1;
             // 
             // BT_Add
             // 
-            this.BT_Add.Location = new Point(430, 26);
+            this.BT_Add.Location = new Point(422, 26);
             this.BT_Add.Name = "BT_Add";
-            this.BT_Add.Size = new Size(90, 30);
+            this.BT_Add.Size = new Size(85, 30);
             this.BT_Add.TabIndex = 2;
             this.BT_Add.Text = "追加";
             this.BT_Add.UseVisualStyleBackColor = true;

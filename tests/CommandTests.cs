@@ -118,24 +118,26 @@ namespace PanelMaker.Tests
             Find<ComboBox>(panel, "CB_MainCommand").Text = "短文";
             var text = Find<TextBox>(panel, "ED_Tanbun");
             text.Text = "a.wav";
-            string shown = null;
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
+            bool shown = false, ok;
+            // The refusal shows a message box; a timer closes it from inside its modal loop.
+            using (var timer = new Timer { Interval = 100 })
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                timer.Tick += (s, e) =>
                 {
-                    if (f.GetType().Name == "MessageBoxForm")
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                     {
-                        shown = f.Text;
-                        f.Close();
+                        if (f.GetType().Name == "MessageBoxForm")
+                        {
+                            shown = true;
+                            f.Close();
+                        }
                     }
-                }
-            };
-            timer.Start();
-            bool ok = panel.SetParamaterToData(new CCommandAiKeyboard());
-            timer.Stop();
+                };
+                timer.Start();
+                ok = panel.SetParamaterToData(new CCommandAiKeyboard());
+            }
             Assert.False(ok);
-            Assert.NotNull(shown);
+            Assert.True(shown);
             Assert.Equal(Color.Salmon, text.BackColor);
         }
 
