@@ -276,7 +276,7 @@ namespace PanelMaker
 			//mp3だったら、wavに変換します。
 			if ( Path.GetExtension(fnm).Equals(".MP3",StringComparison.CurrentCultureIgnoreCase) )
 			{
-				using (Mp3FileReader reader = new Mp3FileReader(fnm))
+				using (Mp3FileReader reader = new Mp3FileReader(fnm, f => new PanelMakerStubs.Mp3Decoder(f)))
 				{
 					// MP3 is decoded to a temp WAV first. The inner check above was already made
 					// on the original path.
@@ -425,7 +425,8 @@ namespace PanelMaker
 			////////////////////////////////////
 			//設定の問題で使えないものがあるので、絶対にアクセス出来る所から読み込む
 			CwavName.Cwav r = new CwavName.Cwav();
-			r.loadWav(fnm);
+			if (!r.loadWav(fnm)) return false;
+			if (r.getWaveData16()==null) r.SetWaveData16(Array.ConvertAll(r.getWaveData8(), b => (short)(b*16)));
 			// The rate is read before any conversion. The stereo branch replaces r, but the
 			// resampling below still uses this rate.
 			UInt32 spls = r.getSamplesPerSec();
@@ -773,7 +774,7 @@ namespace PanelMaker
 		{
 			//最初はwavで保存された後読み込む。
 			RecordForm rf = new RecordForm(tmpfile);
-			rf.ShowDialog();
+			if (rf.ShowDialog()!=DialogResult.OK) { rf.Dispose(); return; }
 			
 			// RecordForm is expected to leave its recording in tmpfile.
 			this.MainWave = SetMainFile(tmpfile);
@@ -1159,6 +1160,7 @@ namespace PanelMaker
 							return;
 						}
 					}
+					if (FileName=="") FileName = nm;
 				}
 				else if (SKD==E_FileSaveKind.change_same)
 				{
