@@ -19,10 +19,6 @@ public class SoundTests
         CData.ProjectFileName = Path.Combine(Dir, "p.pnprj");
         Directory.CreateDirectory(CData.GetSoundFolder());
         MainForm.ButtonPanelList.Clear();
-        // The dialog loads its format template from beside the exe; under the test host that is
-        // the host's folder, so the copy built beside the tests is put there.
-        string t = Path.Combine(CData.JikkouFolder, "無音.wav");
-        if (!File.Exists(t)) File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "無音.wav"), t);
     }
 
     // A RIFF/WAVE file: fmt chunk of 16 bytes (18 with fmt18, as NAudio writes), an optional
