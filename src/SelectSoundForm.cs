@@ -794,7 +794,7 @@ namespace PanelMaker
 			
 			if (AquestTalkHandle!=IntPtr.Zero)
 			{
-				string[] flist = Directory.GetFiles(CData.JikkouFolder+"\\phont","*.phont");
+				string[] flist = Directory.GetFiles(CData.InstallFolder+"\\phont","*.phont");
 
 				foreach (string fnm in flist)
 				{
@@ -849,7 +849,7 @@ namespace PanelMaker
 
 			this.VoiceName = pfnm;
 			
-			string PCTName = CData.JikkouFolder+"\\phont\\"+pfnm+".phont";
+			string PCTName = CData.InstallFolder+"\\phont\\"+pfnm+".phont";
 			if (!File.Exists(PCTName))
 			{
 				return ;
@@ -970,9 +970,10 @@ namespace PanelMaker
 					td.Text = aStr1;
 				
 					wstr = wstr.Substring(n+1);
-					for (i=0; i<wstr.Length; i++)
+					// A rest of only 。 still keeps the chunk, with wstr left empty.
+					for (i=0; i<=wstr.Length; i++)
 					{
-						if (wstr[i]!='。')
+						if (i==wstr.Length || wstr[i]!='。')
 						{
 							wstr = wstr.Substring(i);
 							td.Muon = i;

@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Windows.Forms;
+using PanelMaker;
+using Xunit;
+
+// Speech through the stand-in engine (stubs/speech, stubs/install).
+[Collection("Statics")]
+public class SpeechTests : IDisposable
+{
+    static readonly string StandIn = FindStandIn();
+    readonly string savedFolder = CData.InstallFolder;
+
+    public SpeechTests()
+    {
+        CData.InstallFolder = StandIn;
+        CData.TalkSpeed = 10;
+    }
+
+    public void Dispose()
+    {
+        CData.InstallFolder = savedFolder;
+    }
+
+    static string FindStandIn()
+    {
+        string d = AppDomain.CurrentDomain.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(d, "stubs", "install"))) d = Path.GetDirectoryName(d);
+        return Path.Combine(d, "stubs", "install");
+    }
+
+    class SpeechForm : SelectSoundForm
+    {
+        public SpeechForm() : base("", "") { }
+        public bool Offered => AquestTalkHandle != IntPtr.Zero;
+        public List<CTalkData> Split(string text) { SetTalkData(text, 100); return TalkData; }
+    }
+
+    static object Call(object form, string name, params object[] args) =>
+        typeof(SelectSoundForm).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).Invoke(form, args);
+
+    [Theory]
+    [InlineData("あ。。。い", "あ。|2,い|0")]
+    [InlineData("あ・・い", "あ。|1,い|0")]
+    [InlineData("あ。。", "あ。|1")]
+    [InlineData("あ。。\r\n", "あ。|1")]
+    [InlineData("_すぃ_す_ちゅ！", "_スィ_ス_チュ。|0")]
+    public void SetTalkDataSplitsAtDoubleStopsAndConvertsEachPart(string text, string expected)
+    {
+        using (var f = new SpeechForm())
+        {
+            Assert.Equal(expected, string.Join(",", f.Split(text).Select(t => t.Text + "|" + t.Muon)));
+        }
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void SpeechIsOfferedOnlyWithTheEngineInTheInstallFolder(bool installed)
+    {
+        if (!installed) CData.InstallFolder = Path.GetTempPath() + Guid.NewGuid();
+        using (var f = new SpeechForm())
+        {
+            Call(f, "SelectSoundForm_Shown", null, EventArgs.Empty);
+            var voices = ((ComboBox)f.Controls.Find("comboBox1", true)[0]).Items.Cast<string>();
+            Assert.Equal(installed, f.Offered);
+            Assert.Equal(installed ? new[] { "standin" } : new string[0], voices);
+        }
+    }
+
+    static byte[] Synthesise(SpeechForm f, string text)
+    {
+        IntPtr size = Marshal.AllocHGlobal(4);
+        IntPtr wav = (IntPtr)Call(null, "AquesTalk2_Synthe", f.Split(text)[0].Text, 100, size, IntPtr.Zero);
+        byte[] b = new byte[Marshal.ReadInt32(size)];
+        Marshal.Copy(wav, b, 0, b.Length);
+        Call(null, "AquesTalk2_FreeWave", wav);
+        Marshal.FreeHGlobal(size);
+        return b;
+    }
+
+    [Fact]
+    public void GenerateMakesAMonoWavAsLongAsTheTextAndListenReturns()
+    {
+        using (var f = new SpeechForm())
+        {
+            Call(f, "Talk", 100, "あいう", false);
+            byte[] a = Synthesise(f, "あいう"), b = Synthesise(f, "あいうえおかきくけこ");
+            Assert.Equal("RIFF", Encoding.ASCII.GetString(a, 0, 4));
+            Assert.Equal(new object[] { 1, 16, a.Length - 44 }, new object[] { (int)BitConverter.ToInt16(a, 22), (int)BitConverter.ToInt16(a, 34), BitConverter.ToInt32(a, 40) });
+            Assert.Equal(10 * (a.Length - 44), 3 * (b.Length - 44));
+        }
+    }
+}
