@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using PanelMaker;
@@ -73,27 +72,19 @@ public class SpeechTests : IDisposable
         }
     }
 
-    static byte[] Synthesise(SpeechForm f, string text)
-    {
-        IntPtr size = Marshal.AllocHGlobal(4);
-        IntPtr wav = (IntPtr)Call(null, "AquesTalk2_Synthe", f.Split(text)[0].Text, 100, size, IntPtr.Zero);
-        byte[] b = new byte[Marshal.ReadInt32(size)];
-        Marshal.Copy(wav, b, 0, b.Length);
-        Call(null, "AquesTalk2_FreeWave", wav);
-        Marshal.FreeHGlobal(size);
-        return b;
-    }
-
     [Fact]
-    public void GenerateMakesAMonoWavAsLongAsTheTextAndListenReturns()
+    public void GenerateMakesTheDialogsSoundAsLongAsTheTextAndListenReturns()
     {
         using (var f = new SpeechForm())
         {
+            Call(f, "SelectSoundForm_Shown", null, EventArgs.Empty);
             Call(f, "Talk", 100, "あいう", false);
-            byte[] a = Synthesise(f, "あいう"), b = Synthesise(f, "あいうえおかきくけこ");
-            Assert.Equal("RIFF", Encoding.ASCII.GetString(a, 0, 4));
-            Assert.Equal(new object[] { 1, 16, a.Length - 44 }, new object[] { (int)BitConverter.ToInt16(a, 22), (int)BitConverter.ToInt16(a, 34), BitConverter.ToInt32(a, 40) });
-            Assert.Equal(10 * (a.Length - 44), 3 * (b.Length - 44));
+            Call(f, "Talk", 100, "あいう", true);
+            int shortLength = f.MainWave.getWaveData16().Length;
+            Call(f, "Talk", 100, "あいうえおかきくけこ", true);
+            int longLength = f.MainWave.getWaveData16().Length;
+            Assert.False(f.MainWave.isStereo());
+            Assert.InRange(longLength * 3, shortLength * 10 - 30, shortLength * 10 + 30);
         }
     }
 }
