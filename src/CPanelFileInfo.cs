@@ -738,6 +738,8 @@ namespace PanelMaker
             {
                 MessageBox.Show("エラーがありました" + e.Message);
                 loaded = false;
+                // A file read only in part leaves no buttons, so the editor does not open (and save) it.
+                this.ButtonInfo1 = null;
             }
             if (xml != null) xml.Close();
             return loaded;
@@ -957,11 +959,11 @@ namespace PanelMaker
             }
             if (LockBackGroundImage)
             {
-                xml.WriteAttributeString("LockBackgtoundImage", "1");
+                xml.WriteAttributeString("LockBackGroundImage", "1");
             }
             else
             {
-                xml.WriteAttributeString("LockBackgtoundImage", "0");
+                xml.WriteAttributeString("LockBackGroundImage", "0");
             }
             // The current primary screen size is written, not the ScreenSize field.
             xml.WriteAttributeString("ScreenWidth", System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width.ToString());

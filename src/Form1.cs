@@ -896,7 +896,7 @@ namespace PanelMaker
 			string	imgfile = Path.GetDirectoryName(pnprjfile)+"\\"+Path.GetFileNameWithoutExtension(pnprjfile)+"_Resource\\Thumb.png";
 			if(File.Exists(imgfile))
 			{
-				Bitmap	tmpimg = new Bitmap(imgfile);
+				Bitmap	tmpimg = new Bitmap(imgfile.Replace('\\', Path.DirectorySeparatorChar));
 				// Copies the bitmap and disposes the one loaded from disk, so the thumbnail file
 				// is not held open by GDI+.
 				this.PanelImage.Image = new Bitmap(tmpimg);
