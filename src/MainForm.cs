@@ -42,7 +42,7 @@ namespace PanelMaker
         ContextMenuStrip ButtonMenu = new ContextMenuStrip();
         Panel PN_Buttons = new Panel();
         Panel PN_Side = new Panel();
-        PropertyGrid PropGrid = new PropertyGrid();
+        internal PropertyGrid PropGrid = new PropertyGrid();
         ClipButtonInfo Clip;
         /// <summary>The parts "paste chosen parts" copies; SetButtonLayoutForm edits it.</summary>
         CSetLayoutParam LayoutParam = new CSetLayoutParam();
