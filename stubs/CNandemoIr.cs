@@ -16,5 +16,20 @@ namespace PanelMaker
             DeviceLog.Write("NAN_IR", "send " + code);
             return true;
         }
+
+        static int receiveCount = 0;
+
+        /// <summary>
+        /// Waits for one code from the receiver and hands it back in the form Send takes: the
+        /// bytes as upper-case hex pairs, two characters a byte, no separators ("" when none
+        /// came). The stand-in acts as if a button was pressed: each call gives another code.
+        /// </summary>
+        public static string Receive()
+        {
+            receiveCount++;
+            string code = "2C5200A01F" + receiveCount.ToString("X2");
+            DeviceLog.Write("NAN_IR", "receive " + code);
+            return code;
+        }
     }
 }

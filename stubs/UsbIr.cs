@@ -25,6 +25,35 @@ namespace USB_IR_Library
             return 0;
         }
 
+        // The recorder: the learning dialog starts it, the user points the remote at the receiver
+        // and presses a button, and the dialog stops it and reads what came. The stand-in acts as
+        // if a button was pressed each time: every read hands back another short code, in the form
+        // writeUSBIRData takes (4 bytes a bit, bitLength = bytes / 4).
+        static int recCount = 0;
+
+        public static int recUSBIRData_Start(SafeFileHandle handle, uint freq)
+        {
+            DeviceLog.Write("USB_IR", "record start " + freq + "Hz");
+            return 0;
+        }
+
+        public static int recUSBIRData_Stop(SafeFileHandle handle)
+        {
+            DeviceLog.Write("USB_IR", "record stop");
+            return 0;
+        }
+
+        public static int readUSBIRData(SafeFileHandle handle, ref uint freq, byte[] data, uint dataLength, ref uint bitLength)
+        {
+            recCount++;
+            byte[] code = { 0x00, 0xAC, 0x00, 0x56, 0x00, 0x16, 0x00, 0x16, 0x00, 0x16, 0x00, 0x41, 0x00, 0x16, 0x00, (byte)recCount };
+            Array.Copy(code, data, Math.Min(code.Length, data.Length));
+            freq = 38000;
+            bitLength = (uint)(Math.Min(code.Length, data.Length) / 4);
+            DeviceLog.Write("USB_IR", "read " + bitLength + " " + BitConverter.ToString(code, 0, (int)bitLength * 4).Replace('-', ' '));
+            return 0;
+        }
+
         public static int closeUSBIR(SafeFileHandle handle)
         {
             return 0;
