@@ -27,6 +27,7 @@ namespace PanelMaker
         public SetRemoconControl()
         {
             InitializeComponent();
+            Clear();
         }
 
         public void Clear()
@@ -137,6 +138,21 @@ namespace PanelMaker
             if (s != "")
             {
                 AddItem("\t" + s);
+            }
+        }
+
+        /// <summary>
+        /// The hosts give this control more room than their panel shows (InputCommandAiMain: 285
+        /// high in a panel of 266), so the list is fitted to the part of the parent that is seen,
+        /// keeping its scroll bar in sight.
+        /// </summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Parent != null)
+            {
+                PN_Items.Size = new System.Drawing.Size(Math.Min(Right, Parent.ClientSize.Width) - Left - PN_Items.Left - 3,
+                    Math.Min(Bottom, Parent.ClientSize.Height) - Top - PN_Items.Top - 3);
             }
         }
 
