@@ -103,6 +103,21 @@ public class RemoteTests
             CCommand got = rc.GetCommand();
             Assert.Equal(cm.StringList, got.StringList);
 
+            // save and reopen of the project
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(dir);
+            if (CPanelKind.KindData.Count == 0)
+            {
+                CPanelKind.Init();
+            }
+            CPanelFileInfo pi = new CPanelFileInfo();
+            pi.Init(E_PanelKind.AI_Key, 60, 60, 1, 1);
+            pi.ButtonInfo1[0].Command.Set(cm);
+            Assert.True(pi.Save(Path.Combine(dir, "p.pnprj")));
+            CPanelFileInfo reopened = new CPanelFileInfo();
+            Assert.True(reopened.Load(Path.Combine(dir, "p.pnprj")));
+            Assert.Equal(cm.StringList, reopened.ButtonInfo1[0].Command.StringList);
+
             // export and import of the table section
             CCommand exp = new CCommandAiKeyboard();
             exp.Set(cm);
