@@ -1,5 +1,5 @@
 // Stand-in for the infrared receiver/sender device that the NAN remote model uses. It acts as a
-// connected sender: each code sent is written to the device log.
+// connected sender: each code sent is written to the device log, and each receive hands back a code.
 using PanelMakerStubs;
 
 namespace PanelMaker

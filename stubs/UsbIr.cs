@@ -1,5 +1,6 @@
 // Stand-in for the USB infrared sender library (namespace USB_IR_Library). It acts as a connected
-// sender: open gives a handle, and each code sent is written to the device log as hex bytes.
+// sender: open gives a handle, and each code sent is written to the device log as hex bytes; its
+// recorder hands back a code when the learning dialog reads it.
 using System;
 using System.Text;
 using Microsoft.Win32.SafeHandles;
