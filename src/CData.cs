@@ -269,13 +269,13 @@ namespace PanelMaker
         {
             get
             {
-                return Path.GetTempPath() + @"\HeartyPMtemp.png";
+                return Path.Combine(Path.GetTempPath(), "HeartyPMtemp.png");
             }
         }
 
         static public string GetImageFileName(string nm)
         {
-            return GetImageFolder() + @"\" + nm + ".png";
+            return (GetImageFolder() + @"\" + nm + ".png").Replace('\\', Path.DirectorySeparatorChar);
         }
 
         static public string GetImageFolder()

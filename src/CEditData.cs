@@ -64,7 +64,7 @@ namespace PanelMaker
         {
             try
             {
-                Bitmap im = new Bitmap(fnm);
+                Bitmap im = new Bitmap(fnm.Replace('\\', System.IO.Path.DirectorySeparatorChar));
                 ResetImage(im);
             }
             catch

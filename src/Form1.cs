@@ -1693,6 +1693,19 @@ namespace PanelMaker
 
 		private void BT_Gazousansyou_Click(object sender, System.EventArgs e)
 		{
+			// The trim frame is the panel size the counts ask for, as the panel is made from it.
+			EditImageForm.SansyouPanelSize = Size.Empty;
+			try
+			{
+				Size	ps = new Size(System.Convert.ToInt32(this.ED_Width.Text) * System.Convert.ToInt32(this.ED_YokoSuu.Text), System.Convert.ToInt32(this.ED_Height.Text) * System.Convert.ToInt32(this.ED_TateSuu.Text));
+				if(ps.Width > 0 && ps.Height > 0)
+				{
+					EditImageForm.SansyouPanelSize = ps;
+				}
+			}
+			catch
+			{
+			}
 			EditImageForm	em = new EditImageForm("$$$$$$$$$$");
 			em.Init();
 			if(em.ShowDialog() == DialogResult.OK)
