@@ -68,6 +68,7 @@ namespace PanelMaker
 
             Size view = new Size(Math.Max(FrameSize.Width, 480), Math.Max(FrameSize.Height, 360));
             PB_Image.Size = view;
+            this.ClientSize = new Size(Math.Min(view.Width, 1400) + PN_Tools.Width, Math.Max(Math.Min(view.Height, 860), 440));
 
             string fn = "";
             if (ImageName == SansyouName)
@@ -140,7 +141,6 @@ namespace PanelMaker
 
             this.AcceptButton = this.BT_OK;
             this.CancelButton = this.BT_Cancel;
-            this.ClientSize = new Size(700, 520);
             this.Controls.Add(this.PN_View);
             this.Controls.Add(this.PN_Tools);
             this.KeyPreview = true;
