@@ -154,8 +154,9 @@ namespace PanelMaker.Tests
             Application.DoEvents();
             Assert.Equal(new[] { "A", "Enter", "x1" }, Find<ListBox>(panel, "LB_Steps").Items.Cast<string>());
             Assert.True(Apply(panel, cm).Same(cm));
-            Find<ComboBox>(panel, "CB_Key").Text = "Tab";
-            Find<Button>(panel, "BT_Add").PerformClick();
+            MacroForm macro = Find<MacroForm>(panel, "MacroFm");
+            Find<ComboBox>(macro, "CB_Key").Text = "Tab";
+            Find<Button>(macro, "BT_Add").PerformClick();
             Assert.Equal("A,#13,x1,#9", Apply(panel, cm).StringData);
             form.Close();
         }
