@@ -27,7 +27,7 @@ namespace PanelMaker
         public override void BeforeSyori()
         {
             int i;
-
+            int t = 0;
 
             //リモコンデータ処理
             i = 0;
@@ -54,10 +54,8 @@ namespace PanelMaker
                         RemoconData += str;
                     }
                 }
-                // Short-text IDs count from 0 here, separately from the remote-control IDs
-                // assigned just above.
-                i = 0;  //ボタン２オプションデータIDでスタートさせるため０にする
-
+                // Short-text IDs are counted by t, separately from the remote-control IDs in i;
+                // both run on across the two panels, so panel 2 takes keys of its own.
 
                 foreach (ButtonPanel bp in ButtonList)
                 {
@@ -71,10 +69,10 @@ namespace PanelMaker
                         bi = bp.ButtonInfo2;
                     }
 
-                    string str = bi.Command.SetOptionValue("短文", i);
+                    string str = bi.Command.SetOptionValue("短文", t);
                     if (str != "")
                     {
-                        i++;
+                        t++;
 
                         //wavコマンドで相対パス
                         if (str.Length > 6)
@@ -108,14 +106,13 @@ namespace PanelMaker
                                     int k = CPanelFileInfo.TblFolder.Length - 1;
                                     while (true)
                                     {
-                                        // This loop stops at the last backslash in TblFolder. If
-                                        // TblFolder has no backslash, k goes below zero and the
-                                        // indexing throws.
-                                        if (CPanelFileInfo.TblFolder[k] == '\\') break;
+                                        // This loop stops at the last '\' or '/' in TblFolder, or
+                                        // at -1 when TblFolder has neither.
+                                        if (k < 0 || CPanelFileInfo.TblFolder[k] == '\\' || CPanelFileInfo.TblFolder[k] == '/') break;
                                         k--;
                                     }
-                                    // Because k points at the backslash, curDir begins with it.
-                                    string curDir = CPanelFileInfo.TblFolder.Substring(k);  //"PANEL089/Panel" 作業フォルダ名　テーブル名
+                                    // curDir is a backslash followed by the last folder name.
+                                    string curDir = "\\" + CPanelFileInfo.TblFolder.Substring(k + 1);  //"PANEL089/Panel" 作業フォルダ名　テーブル名
 
                                     //相対パス作り
                                     string cmd = str.Substring(0, 2);

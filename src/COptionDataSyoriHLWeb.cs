@@ -80,13 +80,12 @@ namespace PanelMaker
                                     int k = CPanelFileInfo.TblFolder.Length - 1;
                                     while (true)
                                     {
-                                        // This searches backward for the last backslash. A
-                                        // TblFolder with no backslash drives k below zero and
-                                        // throws.
-                                        if (CPanelFileInfo.TblFolder[k] == '\\') break;
+                                        // This searches backward for the last '\' or '/', and
+                                        // stops at -1 when TblFolder has neither.
+                                        if (k < 0 || CPanelFileInfo.TblFolder[k] == '\\' || CPanelFileInfo.TblFolder[k] == '/') break;
                                         k--;
                                     }
-                                    string curDir = CPanelFileInfo.TblFolder.Substring(k);  //"PANEL089/Panel" 作業フォルダ名　テーブル名
+                                    string curDir = "\\" + CPanelFileInfo.TblFolder.Substring(k + 1);  //"PANEL089/Panel" 作業フォルダ名　テーブル名
 
                                     //相対パス作り
                                     string cmd = str.Substring(0, 2);

@@ -70,19 +70,19 @@ namespace PanelMaker
 
                                     string tblnm = CPanelFileInfo.TblFileName;
                                     string fol = CPanelFileInfo.TblFolder;
-                                    // Scans back to the last backslash of TblFolder, so folder
-                                    // keeps that backslash and the last folder name; a path with
-                                    // no backslash would run past index 0.
+                                    // Scans back to the last '\' or '/' of TblFolder (or to -1
+                                    // when it has neither), so folder is a backslash and the last
+                                    // folder name.
                                     int ic = fol.Length - 1;
                                     while(true)
                                     {
-                                        if(fol[ic] == '\\')
+                                        if(ic < 0 || fol[ic] == '\\' || fol[ic] == '/')
                                         {
                                             break;
                                         }
                                         ic--;
                                     }
-                                    string folder = fol.Substring(ic);
+                                    string folder = "\\" + fol.Substring(ic + 1);
                                     string pre = c1.Substring(0, 2);
                                     string l = c1.Substring(2);
                                     c1 = pre + "$" + folder + "\\" + tblnm.Substring(0, tblnm.Length - 4) + "_リソース\\" + l;

@@ -117,6 +117,10 @@ namespace PanelMaker
             {
                 return E_PanelKind.HL_Dialog;
             }
+            if (CHanyou.isSameFileName(hn, "アルファベットminidlg"))
+            {
+                return E_PanelKind.HL_Dialog;
+            }
             if (CHanyou.isSameFileName(hn2, "inputdlgpanel"))
             {
                 return E_PanelKind.HL_Dialog;

@@ -226,9 +226,9 @@ namespace PanelMaker
                         // taken as a per-application subfolder and split off. For example,
                         // "D:\P\Notepad" becomes TableFolder "D:\P" with "Notepad" in the combo.
                         // The extra -1 drops the separating backslash.
-                        if ( CHanyou.GetLastFolderName(TableFolder).IndexOf("パネルフォルダ")!=0 && File.Exists(TableFolder + "\\class.txt"))
+                        if ( Path.GetFileName(TableFolder).IndexOf("パネルフォルダ")!=0 && File.Exists(TableFolder + "\\class.txt"))
                         {
-                            string last  =   CHanyou.GetLastFolderName(TableFolder);
+                            string last  =   Path.GetFileName(TableFolder);
                             TableFolder = TableFolder.Substring(0, TableFolder.Length - last.Length - 1);
                             CB_AppliFolder.Text = last;
                         }
@@ -403,7 +403,7 @@ namespace PanelMaker
                 }
                 else if (CB_PsnelKind.Text == "TopMini")
                 {
-                    return "５０音dlgMini.tbl";
+                    return "５０音MiniDlg.tbl";
                 }
                 else if (CB_PsnelKind.Text == "Window調整")
                 {
@@ -419,7 +419,7 @@ namespace PanelMaker
                 }
                 else if (CB_PsnelKind.Text == "英数字Mini")
                 {
-                    return "アルファベットDlgMini.tbl";
+                    return "アルファベットMiniDlg.tbl";
                 }
                 else if (CB_PsnelKind.Text == "記号")
                 {
@@ -569,7 +569,7 @@ namespace PanelMaker
                     CB_PsnelKind.Text = "Top";
                     PN_PanelKey.Visible = false;
                 }
-                else if (file == "５０音DLGMINI")
+                else if (file == "５０音MINIDLG")
                 {
                     CB_PsnelKind.Text = "TopMini";
                     PN_PanelKey.Visible = false;
@@ -579,7 +579,7 @@ namespace PanelMaker
                     CB_PsnelKind.Text = "英数字";
                     PN_PanelKey.Visible = false;
                 }
-                else if (file == "アルファベットDLGMINI")
+                else if (file == "アルファベットMINIDLG")
                 {
                     CB_PsnelKind.Text = "英数字Mini";
                     PN_PanelKey.Visible = false;
@@ -728,10 +728,12 @@ namespace PanelMaker
         }
         /// <summary>
         /// For AI panels the app combo is rebuilt for the new folder while keeping the current
-        /// text. TableFolder already holds the new path when the existence check below runs.
+        /// text, which SetAppliFolderCombo leaves alone for a missing folder. A folder that does not
+        /// exist is refused and TableFolder gets its old value back.
         /// </summary>
         private void BT_NowFolder_Click(object sender, EventArgs e)
         {
+            string old = TableFolder;
             if (CPanelFileInfo.isAiPanel)
             {
                 TableFolder = GetAINowFolder();
@@ -743,6 +745,7 @@ namespace PanelMaker
             }
             if (!Directory.Exists(TableFolder))
             {
+                TableFolder = old;
                 MessageBox.Show("データフォルダがありません");
                 return;
             }
@@ -1191,7 +1194,7 @@ namespace PanelMaker
             {
                 if (File.Exists(folder +"\\class.txt"))
                 {
-                    string item = CHanyou.GetLastFolderName(folder);
+                    string item = Path.GetFileName(folder);
                     CB_AppliFolder.Items.Add(item);
                 }
             }
