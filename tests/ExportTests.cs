@@ -58,19 +58,12 @@ public class ExportTests : IDisposable
         return p;
     }
 
-    // The editor's part: one shown ButtonPanel per cell, sharing the project's button infos.
+    // Through the editor, whose ButtonPanels share the project's button infos.
     string[] Export(CPanelFileInfo p, string name)
     {
-        ButtonPanel.MainFm = new MainForm(p, true);
-        MainForm.PanelInfo = p;
-        MainForm.ButtonPanelList = new List<ButtonPanel>();
-        for (int i = 0; i < p.XCount * p.YCount; i++)
-        {
-            ButtonPanel bp = new ButtonPanel(i) { ButtonInfo1 = p.ButtonInfo1[i], ButtonInfo2 = p.ButtonInfo2[i], Size = new Size(p.Width, p.Height) };
-            bp.Show();
-            forms.Add(bp);
-            MainForm.ButtonPanelList.Add(bp);
-        }
+        MainForm m = new MainForm(p, true);
+        forms.Add(m);
+        m.Show();
         CPanelFileInfo.TblFolder = Path.Combine(dir, "out");
         CPanelFileInfo.TblFileName = name;
         CTableWriter.Export(p, MainForm.ButtonPanelList);
@@ -100,6 +93,28 @@ public class ExportTests : IDisposable
         p.LayoutName = "キーボードパネル";
         string screen = "Screen=" + Screen.PrimaryScreen.Bounds.Width + "," + Screen.PrimaryScreen.Bounds.Height;
         Assert.Equal(expected.Replace("{screen}", screen).Split('|'), Export(p, name));
+    }
+
+    [Fact]
+    public void ExportedTableImportsAgainWithTheSameCommands()
+    {
+        CPanelFileInfo p = Project(E_PanelKind.AI_Key, 2, "0:r1;B:こんにちは", "+:A,#13;0:r2");
+        Export(p, "KeyboardPanel0.tbl");
+
+        string path = Path.Combine(dir, "out", "KeyboardPanel0.tbl");
+        CSansyouTableInfo t = new CSansyouTableInfo();
+        Assert.True(t.LoadPanelData(path));
+        CPanelFileInfo q = new CPanelFileInfo();
+        q.Init(CPanelKind.GetEnumByFileName(path), t.OrgYokoSize, t.OrgTateSize, t.YokoCount, t.TateCount);
+        using (Form1 f = new Form1())
+        {
+            typeof(Form1).GetMethod("SetButtonCommandByTableData", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { t, q, E_PanelKind.AI_Key });
+        }
+        for (int i = 0; i < 2; i++)
+        {
+            Assert.True(q.ButtonInfo1[i].Command.Same(p.ButtonInfo1[i].Command));
+            Assert.True(q.ButtonInfo2[i].Command.Same(p.ButtonInfo2[i].Command));
+        }
     }
 
     [Fact]
