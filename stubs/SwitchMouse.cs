@@ -11,12 +11,12 @@ namespace NHeartyMouse
         public static void Init()
         {
             UseRelay = false;
-            DeviceLog.Write("HeartyMouse", "Init");
+            DeviceLog.Write("SwitchMouse", "Init");
         }
 
         public static void RelayOnOff(byte no, bool on)
         {
-            DeviceLog.Write("HeartyMouse", "Relay " + no + (on ? " on" : " off"));
+            DeviceLog.Write("SwitchMouse", "Relay " + no + (on ? " on" : " off"));
         }
     }
 }
