@@ -277,6 +277,8 @@ namespace PanelMaker
             EditData.TrimmingRect = FrameRect;
             // Without a frame the whole image is kept at its own pixel size.
             Bitmap bm = EditData.GetSaveImage(FrameSize.IsEmpty);
+            // The marker colour CEditData fills an image's transparent pixels with is saved clear.
+            bm.MakeTransparent(Color.FromArgb(255, 255, 254));
             string fn;
             if (ImageName == SansyouName)
             {

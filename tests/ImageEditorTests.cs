@@ -91,6 +91,22 @@ public class ImageEditorTests : IDisposable
     }
 
     [Fact]
+    public void OkKeepsTheTransparentPixelsOfAPictureEditedAgain()
+    {
+        MakeImage("Image-0000", 50, 40, g => { g.Clear(Color.Transparent); g.FillRectangle(Brushes.Red, 20, 10, 10, 10); });
+        using (EditImageForm f = new EditImageForm("Image-0000"))
+        {
+            f.Init();
+            Call(f, "BT_OK_Click");
+        }
+        using (Bitmap b = Load(CData.GetImageFileName("Image-0001")))
+        {
+            Assert.Equal(0, b.GetPixel(2, 2).A);
+            Assert.Equal(Color.Red.ToArgb(), b.GetPixel(25, 15).ToArgb());
+        }
+    }
+
+    [Fact]
     public void ReferenceModeSavesThePanelSizeToTheTempFileAndTouchesNoProject()
     {
         MainForm.PanelInfo = null;
