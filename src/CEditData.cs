@@ -203,11 +203,12 @@ namespace PanelMaker
         // クリップボードから張り付け Ctrl-V キー ***************************************
         public void FromClipBoard()
         {
-            IDataObject iData = Clipboard.GetDataObject();
+            Image data = X11Clipboard.GetPng();
+            IDataObject iData = (data == null) ? Clipboard.GetDataObject() : null;
 
-            if (iData.GetDataPresent(DataFormats.Bitmap))           //形式が違うなら無視
+            if (data != null || iData.GetDataPresent(DataFormats.Bitmap))           //形式が違うなら無視
             {
-                Image data = (Image)iData.GetData(DataFormats.Bitmap);
+                data = data ?? (Image)iData.GetData(DataFormats.Bitmap);
 
                 if (MessageBox.Show("クリップボードの画像を使いますか", "確認",
                     MessageBoxButtons.YesNo) == DialogResult.Yes)           //確認して
