@@ -1185,6 +1185,10 @@ namespace PanelMaker
 				s1=GetLabel();
 				return  s1 +"\r\n"+ s0;
 			}
+			else if('J'==Command)
+			{
+				return "ｼﾞｬﾝﾌﾟ\r\n" + mStringData;
+			}
 			else if('@'==Command)
 			{
 				if('_'==mSubCommand)

@@ -242,7 +242,7 @@ namespace PanelMaker
 
                     // The image is copied and the loaded Bitmap disposed so the file is not held
                     // open while the dialog is shown.
-                    Bitmap bm = new Bitmap(f);
+                    Bitmap bm = new Bitmap(f.Replace('\\', Path.DirectorySeparatorChar));
 
                     b.BackgroundImage = new Bitmap(bm);
 
