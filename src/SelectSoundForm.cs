@@ -215,7 +215,7 @@ namespace PanelMaker
 				{
 					string dropPath = dropFiles[i];
 					// Only the first dropped file is used.
-					this.MainWave = SetMainFile(dropPath);
+					this.MainWave = SetMainFile(dropPath) ?? this.MainWave;
 					break;
 				}
 				BigChange = true;
@@ -639,6 +639,7 @@ namespace PanelMaker
 		
 		private void BT_Shityou_Click(object sender, EventArgs e)
 		{
+			if (MainWave==null) return;
 			SaveFile(tmpfile);
 			SoundPlayer soundPlayer = new SoundPlayer(tmpfile);
 			try
@@ -665,6 +666,7 @@ namespace PanelMaker
 		
 		private void BT_SaveAs_Click(object sender, EventArgs e)
 		{
+			if (MainWave==null) return;
 			SaveFileDialog sd = new SaveFileDialog();
 			sd.Filter = "Wave File|*.wav";
 			sd.InitialDirectory = CData.SoundSaveFolder;
@@ -1049,7 +1051,7 @@ namespace PanelMaker
 					CData.SansyouSoundFolder = Path.GetDirectoryName(of.FileName);
 					CData.SaveOptionFile("");
 
-					this.MainWave = SetMainFile(of.FileName);
+					this.MainWave = SetMainFile(of.FileName) ?? this.MainWave;
 					drawWave();
 					BigChange = true;
 				}
@@ -1066,7 +1068,7 @@ namespace PanelMaker
 		private void BT_OK_Click(object sender, EventArgs e)
 		{
 			//1/20秒以下はとる
-			if (SelWidth*Syukusyou<2200)
+			if (MainWave==null || SelWidth*Syukusyou<2200)
 			{
 				// 2200 samples is about 0.05 s at 44.1 kHz.
 				MessageBox.Show("選択範囲が小さすぎます");

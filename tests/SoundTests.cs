@@ -151,6 +151,15 @@ public class SoundTests
         f.Dispose();
     }
 
+    // Preview on a dialog that holds no sound (none yet, or a bad file kept out) returns.
+    [Fact]
+    public void Preview_WithoutSound_Returns()
+    {
+        var f = new SelectSoundForm("", "x");
+        Call(f, "BT_Shityou_Click", null, EventArgs.Empty);
+        f.Dispose();
+    }
+
     private static FieldInfo Field(object o, string n) => o.GetType().GetField(n, BindingFlags.NonPublic | BindingFlags.Instance);
     private static void Call(object o, string n, params object[] a) => o.GetType().GetMethod(n, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, a);
 }
