@@ -1214,6 +1214,7 @@ namespace PanelMaker {
             this.ED_Tanbun.Name = "ED_Tanbun";
             this.ED_Tanbun.Size = new Size(447, 61);
             this.ED_Tanbun.TabIndex = 9;
+            this.ED_Tanbun.TextChanged += new EventHandler(this.ED_Tanbun_TextChanged);
             // 
             // PN_Panel
             // 

@@ -1064,6 +1064,7 @@ namespace PanelMaker
             this.ED_Tanbun.Name = "ED_Tanbun";
             this.ED_Tanbun.Size = new System.Drawing.Size(270, 42);
             this.ED_Tanbun.TabIndex = 9;
+            this.ED_Tanbun.TextChanged += new System.EventHandler(this.ED_Tanbun_TextChanged);
             // 
             // PN_Panel
             // 

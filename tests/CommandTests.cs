@@ -139,6 +139,8 @@ namespace PanelMaker.Tests
             Assert.False(ok);
             Assert.True(shown);
             Assert.Equal(Color.Salmon, text.BackColor);
+            text.Text = "ab";
+            Assert.Equal(Color.White, text.BackColor);
         }
 
         [Fact]
