@@ -25,11 +25,12 @@ namespace PanelMaker
         public RirekiItem(int n)
         {
             mNum = n;
-            Height = 44;
+            // Age and pin mark on a third line: the history panel is narrower than one long line.
+            Height = 66;
             LB_Name.SetBounds(4, 2, 400, 20);
             LB_Folder.SetBounds(4, 22, 560, 20);
-            LB_Time.SetBounds(570, 12, 110, 20);
-            CB_Pin.SetBounds(690, 10, 80, 24);
+            LB_Time.SetBounds(4, 44, 150, 20);
+            CB_Pin.SetBounds(160, 40, 80, 24);
             CB_Pin.Text = "固定";
             LB_Name.Font = new Font(Font, FontStyle.Bold);
             foreach (Control c in new Control[] { LB_Name, LB_Folder, LB_Time })

@@ -283,7 +283,8 @@ namespace PanelMaker
 
                 foreach (CUData d in UsedFile)
                 {
-                    if (CHanyou.isSameFileName(fl, d.FileName))
+                    // Names built with '\\' and names from the file dialogs ('/' under Mono) are the same file.
+                    if (CHanyou.isSameFileName(fl.Replace('\\', '/'), d.FileName.Replace('\\', '/')))
                     {
                         data = d;
                         break;

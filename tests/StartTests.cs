@@ -103,6 +103,10 @@ public class StartTests
             CUsedFile.Delete(pinned);
             f.GetType().GetMethod("DrawRirekiList", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, null);
             Assert.Equal(new[] { "older.pnprj", "newer.pnprj" }, ShownNames(f));
+
+            // The start window names a project with '\\', the file dialogs with '/': one entry.
+            CUsedFile.UpdateUsedFile(dir + "\\newer.pnprj");
+            Assert.Equal(2, CUsedFile.GetDataCount());
         }
         Assert.Contains("\t" + older + "\t1", File.ReadAllText(inf, Encoding.Unicode));
     }
