@@ -422,14 +422,15 @@ public class ButtonPanel : System.Windows.Forms.Form
         for (int i = 0; i < 3; i++)
         {
             CTextAttribute textdata = ButtonInfo.TextData[i];
-            // For an empty text only Text is cleared. Font, color and visibility stay as the last
-            // non-empty text left them.
+            // Every label fills its parent, so a layer shows even while the layers under it are
+            // empty. For an empty text only Text is cleared. Font, color and visibility stay as
+            // the last non-empty text left them.
+            TextLabel[i].Dock = DockStyle.Fill;
             if (textdata.VText != "")
             {
                 TextLabel[i].Visible = true;
                 TextLabel[i].Font = textdata.StrFont;
                 TextLabel[i].AutoSize = false;
-                TextLabel[i].Dock = DockStyle.Fill;
                 TextLabel[i].TextAlign = textdata.TextAligment;
                 TextLabel[i].Padding = textdata.Padding;
                 TextLabel[i].BackColor = System.Drawing.Color.Transparent;

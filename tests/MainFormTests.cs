@@ -79,6 +79,11 @@ public class MainFormTests
             f.RedrawButtons();
             Assert.Equal("Hi", Part(1, "Moji1").Text);
             Assert.Equal(Color.Red, Part(1, "Moji1").ForeColor);
+            // A second text shows while the first is empty: the first layer fills the button.
+            MainForm.ButtonPanelList[2].ButtonInfo.DisplayString2 = "Lo";
+            f.RedrawButtons();
+            Label m1 = Part(2, "Moji1");
+            Assert.Equal(m1.Parent.ClientRectangle, m1.Bounds);
             f.SaveProject();
         }
         CButtonInfo r = Reload().ButtonInfo1[1];
