@@ -301,7 +301,7 @@ namespace PanelMaker
                     cc++;
                 }
             }
-            else if (this.mCommand == 'R' && CPanelFileInfo.PanelKind == E_PanelKind.HL_Main)
+            else if (this.mCommand == 'R' && (CPanelFileInfo.PanelKind == E_PanelKind.HL_Main || CPanelFileInfo.PanelKind == E_PanelKind.HL_KikiSousa))
             {
                 this.mSubCommand = bi.SubCommand;
                 string onePiece = GetOptionText("外部コマンド", taildata, this.mSubCommand, '=');

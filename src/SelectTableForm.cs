@@ -198,7 +198,7 @@ namespace PanelMaker
             {
                 // A three-letter extension pattern also matches longer extensions such as ".bmpx",
                 // so the exact check below is still needed.
-                string[] files = Directory.GetFiles(fol, "*.bmp");
+                string[] files = Directory.GetFiles(fol.Replace('\\', Path.DirectorySeparatorChar), "*.bmp");
                 foreach (string file in files)
                 {
                     string ext = CHanyou.StrConvFileNameToUpper(Path.GetExtension(file));

@@ -268,6 +268,32 @@ public class ImportTests
         Assert.Equal("old", File.ReadAllText(CData.GetSoundFileName("voice")));
     }
 
+    [Fact]
+    public void TableExternalCommandIsReadForTheDeviceKind()
+    {
+        var pinfo = new CPanelFileInfo();
+        pinfo.Init(E_PanelKind.HL_KikiSousa, 20, 20, 1, 1);
+        var cm = pinfo.ButtonInfo1[0].Command;
+        cm.SetDataBySansyouTableInfo(new CSansyouTableButtonCommandInfo { MainCommand = 'R', SubCommand = 'A' },
+            new Dictionary<string, List<string>> { { "外部コマンド", new List<string> { "A=calc.exe" } } });
+        Assert.Equal("calc.exe", cm.StringData);
+    }
+
+    [Fact]
+    public void BrowserShowsTheImagesOfAFolderJoinedWithBackslashes()
+    {
+        string d = NewFolder();
+        Directory.CreateDirectory(Path.Combine(d, "sub"));
+        using (var bmp = new Bitmap(40, 20)) bmp.Save(Path.Combine(d, "sub", "a.bmp"), System.Drawing.Imaging.ImageFormat.Bmp);
+        using (var s = new SelectTableForm(true))
+        {
+            Call(s, "SetTableList", d + "\\sub");
+            var bt = (Button)Field<FlowLayoutPanel>(s, "TablePanel").Controls[0];
+            Assert.Equal(new Size(40, 20), bt.BackgroundImage.Size);
+            using (var b = new Bitmap((string)bt.Tag)) Assert.Equal(40, b.Width);
+        }
+    }
+
     static List<TreeNode> Nodes(TreeNodeCollection nodes)
     {
         return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes))).ToList();
