@@ -1451,6 +1451,7 @@ namespace PanelMaker
 
 			ClearSansyouGazou();
 
+			SetButtonCommandByTableData(TblInfo,pinfo,pk);
 			// Remote panels default to "BTO" when the table names no remote. A name other than
 			// TYO, BTO or NAN stops before the editor opens.
 			CPanelFileInfo.RemoconName = GetRemoconKind(TblInfo.TailData);
@@ -1468,7 +1469,6 @@ namespace PanelMaker
 					return;
 				}
 			}
-			SetButtonCommandByTableData(TblInfo,pinfo,pk);
 			GoEdit(pinfo,true);
 		}
 		void	ClearSansyouGazou()
