@@ -158,10 +158,10 @@ public class ImportTests
     }
 
     /// <summary>
-    /// Fills the start window's new-panel fields: a 2x1 panel of 20x20 buttons of the kind
-    /// item, with the reference image img. The window's settings file is kept as it was.
+    /// Fills the start window's new-panel fields: a 2x1 panel of 20x20 buttons of the kind,
+    /// chosen by its item in the kind list, with the reference image img. The window's settings file is kept as it was.
     /// </summary>
-    static void NewPanel(Form1 f, string d, string item, string img, int remocon, Action check)
+    static void NewPanel(Form1 f, string d, E_PanelKind kind, string img, int remocon, Action check)
     {
         string opt = Path.Combine(CData.DataFolder, "option.inf");
         byte[] keep = File.Exists(opt) ? File.ReadAllBytes(opt) : null;
@@ -176,7 +176,7 @@ public class ImportTests
             Field<TextBox>(f, "ED_Height").Text = "20";
             Field<TextBox>(f, "ED_YokoSuu").Text = "2";
             Field<TextBox>(f, "ED_TateSuu").Text = "1";
-            Field<ComboBox>(f, "CB_PanelKind").SelectedItem = item;
+            Field<ComboBox>(f, "CB_PanelKind").SelectedItem = CPanelKind.KindData.Find(k => k.kind == kind).ItemString;
             Field<ComboBox>(f, "CB_RimoconKind").SelectedIndex = remocon;
             f.GetType().GetField("SansyouGazouFileName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(f, img);
             check();
@@ -190,11 +190,11 @@ public class ImportTests
     }
 
     [Theory]
-    [InlineData("HeartyLadderメイン", E_PanelKind.HL_Main, -1, "")]
-    [InlineData("HeartyLadderインターネット", E_PanelKind.HL_Web, -1, "")]
-    [InlineData("HeartyAi拡大選択時メニュー", E_PanelKind.AI_Zoom, -1, "")]
-    [InlineData("HeartyAiキーボード", E_PanelKind.AI_Key, 1, "NAN")]
-    public void ReferenceImageMakesATableOfTheChosenKind(string item, E_PanelKind kind, int remocon, string remoconName)
+    [InlineData(E_PanelKind.HL_Main, -1, "")]
+    [InlineData(E_PanelKind.HL_Web, -1, "")]
+    [InlineData(E_PanelKind.AI_Zoom, -1, "")]
+    [InlineData(E_PanelKind.AI_Key, 1, "NAN")]
+    public void ReferenceImageMakesATableOfTheChosenKind(E_PanelKind kind, int remocon, string remoconName)
     {
         string d = NewFolder();
         WriteTable(d, "x.txt", "", "ref.png");
@@ -203,7 +203,7 @@ public class ImportTests
         Directory.CreateDirectory(Path.Combine(d, "p_Resource"));
         File.WriteAllText(Path.Combine(d, "p_Resource", "Image"), "");
         var f = NewForm1();
-        NewPanel(f, d, item, Path.Combine(d, "ref.png"), remocon, () =>
+        NewPanel(f, d, kind, Path.Combine(d, "ref.png"), remocon, () =>
         {
             Assert.ThrowsAny<IOException>(() => Call(f, "BT_NewPanel_Click", null, EventArgs.Empty));
             Assert.Equal(kind, CPanelFileInfo.PanelKind);
@@ -226,7 +226,7 @@ public class ImportTests
         File.WriteAllText(keep, "");
         var f = NewForm1();
         // The import stops at a reference image that is gone, before FromTable asks to overwrite.
-        NewPanel(f, d, "HeartyLadderメイン", Path.Combine(d, "gone.png"), -1, () =>
+        NewPanel(f, d, E_PanelKind.HL_Main, Path.Combine(d, "gone.png"), -1, () =>
         {
             Assert.ThrowsAny<Exception>(() => Call(f, "BT_NewPanel_Click", null, EventArgs.Empty));
             File.Delete(Path.Combine(CData.DataFolder, "mainpanel0.tbl"));
