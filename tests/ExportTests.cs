@@ -188,7 +188,7 @@ public class ExportTests : IDisposable
         CPanelFileInfo p = Project(E_PanelKind.HL_WinCtrl, 1, "", null);
         CData.InstallFolder = dir;
         File.WriteAllText(Path.Combine(dir, "folder.dat"), dir);
-        string now = Path.Combine(dir, "heartyLadder", "パネルデータ");
+        string now = Path.Combine(CData.HeartyLadderDataFolder.Replace('\\', Path.DirectorySeparatorChar), "パネルデータ");
         SetHeartyPanelTblFileForm f = new SetHeartyPanelTblFileForm("", false, false, false, 0, 0, E_SetIme.none, "");
         forms.Add(f);
 

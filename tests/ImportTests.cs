@@ -346,7 +346,7 @@ public class ImportTests
         {
             Assert.Equal("", NewPanelFolderNameForm.CheckName(name));
             NewPanelFolderNameForm.MakeFolders(name);
-            Assert.True(Directory.Exists(Path.Combine(d, "heartyLadder", "パネルデータ" + name)));
+            Assert.True(Directory.Exists(CData.HeartyLadderDataFolder + "\\パネルデータ" + name));
             using (var s = new SelectTableForm(false))
             {
                 Call(s, "SetFolderTree");
