@@ -339,7 +339,7 @@ public class ButtonPanel : System.Windows.Forms.Form
                     {
                         PN_Base.BackgroundImage.Dispose();
                     }
-                    Bitmap b = new Bitmap(CData.GetImageFileName(this.BackgroundImageFileName).Replace('\\', Path.DirectorySeparatorChar));
+                    Bitmap b = new Bitmap(CData.GetImageFileName(this.BackgroundImageFileName));
                     // Pixels of exactly this color become transparent. The result is copied into a
                     // new Bitmap so that b, which holds the file open, can be disposed while the
                     // panel keeps an independent image.
@@ -379,7 +379,7 @@ public class ButtonPanel : System.Windows.Forms.Form
                 }
                 else
                 {
-                    Bitmap b = new Bitmap(CData.GetImageFileName(ImageFileName).Replace('\\', Path.DirectorySeparatorChar));
+                    Bitmap b = new Bitmap(CData.GetImageFileName(ImageFileName));
                     // Same as the background: the picture is copied so that b and its file handle
                     // can be released right away.
                     b.MakeTransparent(Color.FromArgb(255, 255, 254));

@@ -52,9 +52,9 @@ namespace PanelMaker
 
         /// <summary>
         /// Writes &lt;TblFolder&gt;/&lt;TblFileName&gt;, the panel images beside it and, with
-        /// UseSoundPanel, the read-aloud sounds in &lt;TblFolder&gt;/&lt;base&gt;/, then saves the
-        /// project, whose commands the option builder renumbered. buttonPanels holds one ButtonPanel
-        /// per cell, row by row, sharing the CButtonInfo objects of pinfo.
+        /// UseSoundPanel, the read-aloud sounds in &lt;TblFolder&gt;/&lt;base&gt;/. The option builder
+        /// renumbers the commands, so the project is to be saved afterwards. buttonPanels holds one
+        /// ButtonPanel per cell, row by row, sharing the CButtonInfo objects of pinfo.
         /// </summary>
         public static void Export(CPanelFileInfo pinfo, List<ButtonPanel> buttonPanels)
         {
@@ -65,7 +65,7 @@ namespace PanelMaker
             COptionDataSyori op = GetOptionDataSyori(pinfo, buttonPanels, folder + "\\" + title + "_リソース");
             op.BeforeSyori();
 
-            string[] images = SavePanelImages(pinfo, buttonPanels, panels);
+            string[] images = SavePanelImages(pinfo, panels);
 
             StringBuilder sb = new StringBuilder();
             sb.Append(string.Join("\t", images) + "\r\n");
@@ -99,7 +99,6 @@ namespace PanelMaker
             {
                 SaveSounds(pinfo, buttonPanels, panels, folder + "\\" + title);
             }
-            pinfo.Save();
         }
 
         static COptionDataSyori GetOptionDataSyori(CPanelFileInfo pinfo, List<ButtonPanel> bl, string res)
@@ -126,72 +125,23 @@ namespace PanelMaker
         }
 
         /// <summary>
-        /// Draws each panel (the whole grid, XCount*Width x YCount*Height) from the ButtonPanels
-        /// and saves it under the name GetTableBmpFileName gives. Returns the file names for line 1.
-        /// The editor's view (command view, selection, shown panel) is put back afterwards.
+        /// Saves the picture of each panel (the whole grid, XCount*Width x YCount*Height, drawn by
+        /// the editor) under the name GetTableBmpFileName gives. Returns the file names for line 1.
         /// </summary>
-        static string[] SavePanelImages(CPanelFileInfo pinfo, List<ButtonPanel> bl, int panels)
+        static string[] SavePanelImages(CPanelFileInfo pinfo, int panels)
         {
             string[] names = new string[panels];
-            int shown = ButtonPanel.PanelNumber;
-            bool commandView = ButtonPanel.MainFm.CommandView.Checked;
-            List<int> selected = new List<int>(MainForm.SelectedButton);
-            ButtonPanel.MainFm.CommandView.Checked = false;
-            MainForm.SelectedButton.Clear();
             for (int p = 1; p <= panels; p++)
             {
                 string fnm = pinfo.GetTableBmpFileName(p, false, false);
                 names[p - 1] = fnm.Substring(fnm.LastIndexOf('\\') + 1);
-                ButtonPanel.SetButtonInfoNumber(p);
-                using (Bitmap bmp = new Bitmap(pinfo.XCount * pinfo.Width, pinfo.YCount * pinfo.Height))
-                using (Graphics g = Graphics.FromImage(bmp))
+                using (Bitmap bmp = ButtonPanel.MainFm.RenderPanel(p))
                 {
-                    for (int i = 0; i < bl.Count; i++)
-                    {
-                        bl[i].Display();
-                        Point pt = pinfo.GetButtonPoint(i);
-                        using (Bitmap b = DrawControl(bl[i]))
-                        {
-                            g.DrawImage(b, new Rectangle(pt.X * pinfo.Width, pt.Y * pinfo.Height, pinfo.Width, pinfo.Height));
-                        }
-                    }
                     // GDI+ is not reached by the '\' mapping of Mono, so this path is joined by Path.
                     bmp.Save(Path.Combine(CPanelFileInfo.TblFolder, names[p - 1]), ImageFormat.Bmp);
                 }
             }
-            ButtonPanel.MainFm.CommandView.Checked = commandView;
-            MainForm.SelectedButton.AddRange(selected);
-            ButtonPanel.SetButtonInfoNumber(shown);
-            foreach (ButtonPanel bp in bl)
-            {
-                bp.Display();
-            }
             return names;
-        }
-
-        /// <summary>
-        /// DrawToBitmap draws the control alone under Mono, so each visible child is drawn in turn
-        /// on top, the last in z-order first.
-        /// </summary>
-        static Bitmap DrawControl(Control c)
-        {
-            Bitmap b = new Bitmap(c.Width, c.Height);
-            c.DrawToBitmap(b, new Rectangle(0, 0, c.Width, c.Height));
-            using (Graphics g = Graphics.FromImage(b))
-            {
-                for (int i = c.Controls.Count - 1; i >= 0; i--)
-                {
-                    Control ch = c.Controls[i];
-                    if (ch.Visible && ch.Width > 0 && ch.Height > 0)
-                    {
-                        using (Bitmap cb = DrawControl(ch))
-                        {
-                            g.DrawImage(cb, ch.Bounds);
-                        }
-                    }
-                }
-            }
-            return b;
         }
 
         /// <summary>

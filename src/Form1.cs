@@ -1560,7 +1560,7 @@ namespace PanelMaker
 					string	fileName = CData.GetNewImageFileName("FromTbl");
 					if(fileName != "")
 					{
-						tmpImg.Save(fileName.Replace('\\',Path.DirectorySeparatorChar));
+						tmpImg.Save(fileName);
 						if(num==0)
 						{
 							if(bck)

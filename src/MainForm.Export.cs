@@ -19,11 +19,20 @@ namespace PanelMaker
             if (f.ShowDialog(this) == DialogResult.OK)
             {
                 CTableWriter.TakeDialogResult(PanelInfo, f);
-                CTableWriter.Export(PanelInfo, ButtonPanelList);
-                Changed = false;
+                ExportTable();
                 MessageBox.Show("出力しました。");
             }
             f.Dispose();
+        }
+
+        /// <summary>
+        /// Writes the table, its images and sounds, then saves the project, whose commands the
+        /// export renumbered.
+        /// </summary>
+        internal void ExportTable()
+        {
+            CTableWriter.Export(PanelInfo, ButtonPanelList);
+            SaveProject();
         }
     }
 }

@@ -336,25 +336,12 @@ namespace PanelMaker
         }
 
         /// <summary>
-        /// Writes &lt;project&gt;_Resource\Thumb.png, the start window's picture of the project: panel 1
-        /// as it looks without selection or command view.
+        /// Writes &lt;project&gt;_Resource\Thumb.png, the start window's picture of the project: panel 1.
         /// </summary>
         internal void SaveThumb()
         {
-            int pn = ButtonPanel.PanelNumber;
-            bool cv = CommandView.Checked;
-            List<int> sel = new List<int>(SelectedButton);
-            SelectedButton.Clear();
-            ButtonPanel.SetButtonInfoNumber(1);
-            CommandView.Checked = false;
-            DisplayAll();
-            using (Bitmap bmp = new Bitmap(PanelInfo.XCount * PanelInfo.Width, PanelInfo.YCount * PanelInfo.Height))
+            using (Bitmap bmp = RenderPanel(1))
             {
-                for (int i = 0; i < ButtonPanelList.Count; i++)
-                {
-                    Point p = PanelInfo.GetButtonPoint(i);
-                    DrawControl(ButtonPanelList[i], bmp, new Point(p.X * PanelInfo.Width, p.Y * PanelInfo.Height));
-                }
                 Directory.CreateDirectory(CData.ResourceFolder);
                 // Written through a stream: GDI+ is not given the file name, which may hold '\'.
                 using (FileStream fs = new FileStream(CData.ResourceFolder + @"\Thumb.png", FileMode.Create))
@@ -362,10 +349,38 @@ namespace PanelMaker
                     bmp.Save(fs, ImageFormat.Png);
                 }
             }
-            SelectedButton.AddRange(sel);
-            ButtonPanel.SetButtonInfoNumber(pn);
-            CommandView.Checked = cv;
+        }
+
+        /// <summary>
+        /// The picture of panel p, the whole grid, as it looks without selection or command view;
+        /// the view is put back afterwards.
+        /// </summary>
+        internal Bitmap RenderPanel(int p)
+        {
+            int pn = ButtonPanel.PanelNumber;
+            bool cv = CommandView.Checked;
+            List<int> sel = new List<int>(SelectedButton);
+            SelectedButton.Clear();
+            ButtonPanel.SetButtonInfoNumber(p);
+            CommandView.Checked = false;
             DisplayAll();
+            Bitmap bmp = new Bitmap(PanelInfo.XCount * PanelInfo.Width, PanelInfo.YCount * PanelInfo.Height);
+            try
+            {
+                for (int i = 0; i < ButtonPanelList.Count; i++)
+                {
+                    Point pt = PanelInfo.GetButtonPoint(i);
+                    DrawControl(ButtonPanelList[i], bmp, new Point(pt.X * PanelInfo.Width, pt.Y * PanelInfo.Height));
+                }
+            }
+            finally
+            {
+                SelectedButton.AddRange(sel);
+                ButtonPanel.SetButtonInfoNumber(pn);
+                CommandView.Checked = cv;
+                DisplayAll();
+            }
+            return bmp;
         }
 
         /// <summary>

@@ -66,7 +66,7 @@ public class ExportTests : IDisposable
         m.Show();
         CPanelFileInfo.TblFolder = Path.Combine(dir, "out");
         CPanelFileInfo.TblFileName = name;
-        CTableWriter.Export(p, MainForm.ButtonPanelList);
+        m.ExportTable();
         return File.ReadAllLines(Path.Combine(dir, "out", name), Encoding.GetEncoding(932));
     }
 
