@@ -122,8 +122,8 @@ namespace PanelMaker
         }
 
         /// <summary>
-        /// Last non-null segment split on backslashes; with a trailing backslash this depends on
-        /// what StrToken returns for the empty tail.
+        /// Last non-null segment split on backslashes or slashes (the separator Mono's paths carry);
+        /// with a trailing separator this depends on what StrToken returns for the empty tail.
         /// </summary>
         public static string GetLastFolderName(string p)
         {
@@ -131,11 +131,11 @@ namespace PanelMaker
             string ln = "";
             string rln = "";
 
-            ln = st.GetNext(@"\");
+            ln = st.GetNext(@"\/");
             while (ln != null)
             {
                 rln = ln;
-                ln = st.GetNext(@"\");
+                ln = st.GetNext(@"\/");
             }
             return rln;
         }

@@ -114,6 +114,8 @@ namespace PanelMaker
                 }
             }
 
+            // A table with no Screen= line was made on a screen like this one.
+            CPanelFileInfo.ScreenSize = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Size;
             List<string> section = null;
             for (; pos < lines.Count; pos++)
             {

@@ -27,8 +27,14 @@ namespace PanelMaker
         {
             mReceiving = true;
             mStopped = false;
-            RetData = Tyoudai.ReceiveRemocon(LB_Message);
-            mReceiving = false;
+            try
+            {
+                RetData = Tyoudai.ReceiveRemocon(LB_Message);
+            }
+            finally
+            {
+                mReceiving = false;
+            }
             if (mStopped)
             {
                 this.DialogResult = DialogResult.Cancel;

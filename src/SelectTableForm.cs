@@ -154,7 +154,7 @@ namespace PanelMaker
             // Other subfolders are shown only when they contain class.txt.
             if (File.Exists(classfile))
             {
-                return shortname;
+                return CHanyou.GetLastFolderName(folder);
             }
             return "";
         }

@@ -226,9 +226,9 @@ namespace PanelMaker
                         // taken as a per-application subfolder and split off. For example,
                         // "D:\P\Notepad" becomes TableFolder "D:\P" with "Notepad" in the combo.
                         // The extra -1 drops the separating backslash.
-                        if ( Path.GetFileName(TableFolder).IndexOf("パネルフォルダ")!=0 && File.Exists(TableFolder + "\\class.txt"))
+                        if ( CHanyou.GetLastFolderName(TableFolder).IndexOf("パネルフォルダ")!=0 && File.Exists(TableFolder + "\\class.txt"))
                         {
-                            string last  =   Path.GetFileName(TableFolder);
+                            string last  =   CHanyou.GetLastFolderName(TableFolder);
                             TableFolder = TableFolder.Substring(0, TableFolder.Length - last.Length - 1);
                             CB_AppliFolder.Text = last;
                         }
@@ -1194,7 +1194,7 @@ namespace PanelMaker
             {
                 if (File.Exists(folder +"\\class.txt"))
                 {
-                    string item = Path.GetFileName(folder);
+                    string item = CHanyou.GetLastFolderName(folder);
                     CB_AppliFolder.Items.Add(item);
                 }
             }

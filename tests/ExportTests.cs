@@ -231,6 +231,21 @@ public class ExportTests : IDisposable
         Assert.Equal(kind, ((ComboBox)Field(f2, "CB_PsnelKind")).Text);
     }
 
+    // A table in an application folder (one holding class.txt) reopens with that folder split off.
+    [Fact]
+    public void Dialog_TableInAnApplicationFolderReopensWithTheFolderChosen()
+    {
+        Project(E_PanelKind.AI_Key, 1, "", null);
+        string app = Path.Combine(dir, "out", "Notepad");
+        Directory.CreateDirectory(app);
+        File.WriteAllText(Path.Combine(app, "class.txt"), "Notepad");
+        SetHeartyPanelTblFileForm f = new SetHeartyPanelTblFileForm(Path.Combine(app, "KeyboardPanel0.tbl"), false, false, false, 0, 0, E_SetIme.none, "");
+        forms.Add(f);
+        Assert.Equal(Path.Combine(dir, "out"), Field(f, "TableFolder"));
+        Assert.Equal("Notepad", ((ComboBox)Field(f, "CB_AppliFolder")).Text);
+        Assert.Equal(new object[] { "Notepad" }, new ArrayList(((ComboBox)Field(f, "CB_AppliFolder")).Items).ToArray());
+    }
+
     [Fact]
     public void SelectPanelFolderForm_ReturnsTheChosenFolderRelativeToTheDataFolder()
     {

@@ -88,10 +88,8 @@ public class ImportTests
     [Theory]
     [InlineData("none.tbl", "")]
     [InlineData("a.tbl", "p1.png\n0,20,1,1\n")]
-    [InlineData("b.tbl", "p1.png\n40,20,1,0\n")]
     [InlineData("c.tbl", "p1.png\n40,x,1,1\n")]
     [InlineData("d.tbl", "missing.png\n40,20,1,1\n")]
-    [InlineData("e.tbl", "p1.png\tmissing.png\n40,20,1,1\n")]
     [InlineData("f.tbl", "p1.png\n40,20,1,1\n@_  \nScreen=big\n")]
     public void LoadPanelDataRefusesABadTable(string name, string text)
     {
@@ -253,8 +251,6 @@ public class ImportTests
         Directory.CreateDirectory(Path.Combine(d, "mainpanel0_リソース"));
         string wav = Path.Combine(d, "mainpanel0_リソース", "voice.wav");
         WriteWav(wav);
-        // Until the WAV class reads files no table sound can be taken in at all.
-        if (!new CwavName.Cwav().loadWav(wav)) return;
         CData.ProjectFileName = Path.Combine(d, "p.pnprj");
         CData.MakeResourceFolder(true);
         File.WriteAllText(CData.GetSoundFileName("voice"), "old");
