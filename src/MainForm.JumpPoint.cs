@@ -94,12 +94,18 @@ namespace PanelMaker
             Application.DoEvents();
             Thread.Sleep(500);
             Rectangle r = Screen.PrimaryScreen.Bounds;
-            using (Bitmap bmp = new Bitmap(r.Width, r.Height))
+            try
             {
-                using (Graphics g = Graphics.FromImage(bmp)) g.CopyFromScreen(r.Location, Point.Empty, r.Size);
-                using (FileStream fs = new FileStream(file, FileMode.Create)) bmp.Save(fs, ImageFormat.Png);
+                using (Bitmap bmp = new Bitmap(r.Width, r.Height))
+                {
+                    using (Graphics g = Graphics.FromImage(bmp)) g.CopyFromScreen(r.Location, Point.Empty, r.Size);
+                    using (FileStream fs = new FileStream(file, FileMode.Create)) bmp.Save(fs, ImageFormat.Png);
+                }
             }
-            Location = at;
+            finally
+            {
+                Location = at;
+            }
             return file;
         }
     }

@@ -118,26 +118,9 @@ namespace PanelMaker.Tests
             Find<ComboBox>(panel, "CB_MainCommand").Text = "短文";
             var text = Find<TextBox>(panel, "ED_Tanbun");
             text.Text = "a.wav";
-            bool shown = false, ok;
-            // The refusal shows a message box; a timer closes it from inside its modal loop.
-            using (var timer = new Timer { Interval = 100 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                    {
-                        if (f.GetType().Name == "MessageBoxForm")
-                        {
-                            shown = true;
-                            f.Close();
-                        }
-                    }
-                };
-                timer.Start();
-                ok = panel.SetParamaterToData(new CCommandAiKeyboard());
-            }
+            bool ok = true;
+            Assert.Equal(1, ExportTests.MessageBoxesOf(() => ok = panel.SetParamaterToData(new CCommandAiKeyboard())));
             Assert.False(ok);
-            Assert.True(shown);
             Assert.Equal(Color.Salmon, text.BackColor);
             text.Text = "ab";
             Assert.Equal(Color.White, text.BackColor);

@@ -164,7 +164,7 @@ public class ExportTests : IDisposable
     }
 
     // Runs a dialog handler, closing each message box it shows; returns how many it showed.
-    static int MessageBoxesOf(Action a)
+    internal static int MessageBoxesOf(Action a)
     {
         int n = 0;
         using (Timer t = new Timer { Interval = 100 })

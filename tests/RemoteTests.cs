@@ -142,13 +142,19 @@ public class RemoteTests
     [Fact]
     public void RemoteCommandWithNoCodesIsRefused()
     {
-        // The command panels refuse (with their message) a remote command whose StringList has
-        // fewer than two entries.
+        CPanelFileInfo.PanelKind = E_PanelKind.AI_Key;
+        CPanelFileInfo.PanelKindCode = "AI_Main";
         CPanelFileInfo.RemoconName = "BTO";
-        using (SetRemoconControl rc = new SetRemoconControl())
+        CCommand.LoadCommandTable();
+        CData.LoadKeyData();
+        using (InputCommandAiMain panel = new InputCommandAiMain())
         {
-            rc.Clear();
-            Assert.Single(rc.GetCommand().StringList);
+            ButtonPanel.SetButtonInfoNumber(1);
+            panel.SetParamater(new ButtonPanel(0) { ButtonInfo1 = new CButtonInfo() });
+            ((ComboBox)panel.Controls.Find("CB_MainCommand", true)[0]).Text = "リモコン送信";
+            bool ok = true;
+            Assert.Equal(1, ExportTests.MessageBoxesOf(() => ok = panel.SetParamaterToData(new CButtonInfo().Command)));
+            Assert.False(ok);
         }
     }
 
