@@ -70,6 +70,10 @@ public class StartTests
             {
                 File.WriteAllBytes(inf, users);
             }
+            else
+            {
+                File.Delete(inf);
+            }
         }
     }
 
