@@ -349,6 +349,21 @@ namespace PanelMaker
             }
         }
 
+        // 実行するファイルを選んで入力欄に入れる
+        private void BT_SansyouRunFile_Click(object sender, EventArgs e)
+        {
+            using (OpenFileDialog fileDlg = new OpenFileDialog())
+            {
+                fileDlg.Title = "実行するファイル";
+                fileDlg.RestoreDirectory = true;
+                fileDlg.CheckFileExists = true;
+                if (fileDlg.ShowDialog() == DialogResult.OK)
+                {
+                    this.ED_RunFile.Text = fileDlg.FileName;
+                }
+            }
+        }
+
         // 最初に戻す
         private void BT_Undo_Click(object sender, EventArgs e)
         {
@@ -532,6 +547,7 @@ namespace PanelMaker
             this.BT_SansyouRunFile.TabIndex = 11;
             this.BT_SansyouRunFile.Text = "参照";
             this.BT_SansyouRunFile.UseVisualStyleBackColor = true;
+            this.BT_SansyouRunFile.Click += new System.EventHandler(this.BT_SansyouRunFile_Click);
             // 
             // ED_RunFile
             // 

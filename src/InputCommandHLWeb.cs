@@ -479,6 +479,7 @@ namespace PanelMaker
             if (cm.Command == 'G')
             {
                 bUsr = false;
+                CB_PsnelKind.Text = cm.SubCommand == '*' ? "直前のパネル" : "ユーザーパネル";
                 if (CB_PsnelKind.Text == "ユーザーパネル")
                 {
                     bUsr = true;

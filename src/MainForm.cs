@@ -125,8 +125,9 @@ namespace PanelMaker
                 ButtonPanelList.Add(bp);
                 bp.Show();
             }
-            // Mono's modal loop disables every other Form, these hosted ones too, so they take no clicks.
-            Shown += (s, e) => ButtonPanelList.ForEach(bp => { bp.Enabled = false; bp.Enabled = true; });
+            // Mono's modal loop disables every other Form, these hosted ones too, so they take no clicks;
+            // and pictures loaded before the window is shown are not drawn, so each button is shown again.
+            Shown += (s, e) => ButtonPanelList.ForEach(bp => { bp.Enabled = false; bp.Enabled = true; bp.Display(true); });
             RebuildGroupKindList();
             LayoutButtons();
             Rectangle wa = Screen.PrimaryScreen.WorkingArea;
@@ -143,6 +144,14 @@ namespace PanelMaker
                 PanelInfo.Save(CData.ProjectFileName);
                 Shown += (s, e) => SaveThumb();
             }
+        }
+
+        /// <summary>Ctrl+S saves wherever focus is: Mono runs no menu shortcut.</summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (keyData != (Keys.Control | Keys.S)) return base.ProcessCmdKey(ref msg, keyData);
+            SaveProject();
+            return true;
         }
 
         static ToolStripMenuItem AddItem(ToolStripItemCollection items, string text, EventHandler click)
@@ -325,6 +334,7 @@ namespace PanelMaker
                 }
             }
             RedrawButtons();
+            CurrentButtonChanged?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>Saves the project (which deletes its backup) and its thumbnail.</summary>

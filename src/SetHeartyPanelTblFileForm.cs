@@ -293,10 +293,12 @@ namespace PanelMaker
         {
             if (Directory.Exists(TableFolder))
             {
+                // The folders joined here carry '\', Mono's paths '/': both are compared with '/'.
+                string folder = TableFolder.Replace('\\', '/');
                 if (CPanelFileInfo.isAiPanel)
                 {
-                    string aiNow = GetAINowFolder();
-                    if (CHanyou.isSameFileName(TableFolder, aiNow))
+                    string aiNow = GetAINowFolder().Replace('\\', '/');
+                    if (CHanyou.isSameFileName(folder, aiNow))
                     {
                         ED_Folder.Text = "      現在ハーティーアイに設定中のフォルダ";
                     }
@@ -306,8 +308,8 @@ namespace PanelMaker
                         // as "DataX" does not match "Data". The prefix length is measured on the
                         // converted string and used to cut the unconverted one, so the conversion
                         // must keep the length.
-                        string header = CHanyou.StrConvFileNameToUpper(CData.HeartyAiDataFolder + @"\");
-                        if ( CHanyou.StrConvFileNameToUpper(TableFolder).IndexOf(header) ==0 )
+                        string header = CHanyou.StrConvFileNameToUpper(CData.HeartyAiDataFolder + @"\").Replace('\\', '/');
+                        if ( CHanyou.StrConvFileNameToUpper(folder).IndexOf(header) ==0 )
                         {
                             ED_Folder.Text = " (ハーティーアイのデータフォルダ)" + @"\" + TableFolder.Substring(header.Length);
                         }
@@ -321,15 +323,15 @@ namespace PanelMaker
                     // applied to an AI panel.
                     return;
                 }
-                string now = GetHLNowFolder();
-                if (CHanyou.isSameFileName(TableFolder, now))
+                string now = GetHLNowFolder().Replace('\\', '/');
+                if (CHanyou.isSameFileName(folder, now))
                 {
                     ED_Folder.Text = "      現在ハーティーラダーに設定中のフォルダ";
                 }
                 else
                 {
-                    string h = CHanyou.StrConvFileNameToUpper(CData.HeartyLadderDataFolder + @"\");
-                    if (CHanyou.StrConvFileNameToUpper(TableFolder).IndexOf(h) == 0)
+                    string h = CHanyou.StrConvFileNameToUpper(CData.HeartyLadderDataFolder + @"\").Replace('\\', '/');
+                    if (CHanyou.StrConvFileNameToUpper(folder).IndexOf(h) == 0)
                     {
                         ED_Folder.Text = " (ハーティーラダーのデータフォルダ)" + @"\" + TableFolder.Substring(h.Length);
                     }

@@ -10,15 +10,8 @@ using PanelMaker;
 using Xunit;
 
 [Collection("Statics")]
-public class ImportTests
+public class ImportTests : TempFolders
 {
-    static string NewFolder()
-    {
-        string d = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-        Directory.CreateDirectory(d);
-        return d;
-    }
-
     /// <summary>Writes a table (code page 932, CR LF; '|' is a bare LF) and a 40x20 image for each name.</summary>
     static string WriteTable(string folder, string name, string text, params string[] images)
     {
@@ -183,6 +176,7 @@ public class ImportTests
         {
             File.Delete(Path.Combine(CData.DataFolder, "work" + Path.GetFileName(img)));
             if (keep != null) File.WriteAllBytes(opt, keep);
+            else File.Delete(opt);
             f.Dispose();
         }
     }

@@ -8,13 +8,12 @@ using PanelMaker;
 using Xunit;
 
 [Collection("Statics")]
-public class JumpPointTests
+public class JumpPointTests : TempFolders
 {
     /// <summary>A 4 x 3 window-operation project in a fresh folder, opened in the editor.</summary>
-    static MainForm Open()
+    MainForm Open()
     {
-        string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-        Directory.CreateDirectory(dir);
+        string dir = NewFolder();
         CData.ProjectFileName = Path.Combine(dir, "w.pnprj");
         if (CPanelKind.KindData.Count == 0) CPanelKind.Init();
         if (CCommand.CommandTable == null) CCommand.CommandTable = new List<CCommandTable>();

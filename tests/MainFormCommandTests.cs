@@ -6,12 +6,11 @@ using Xunit;
 
 /// <summary>The editor's command panel: chosen by the project's kind, filled from the selected button, applied to it.</summary>
 [Collection("Statics")]
-public class MainFormCommandTests
+public class MainFormCommandTests : TempFolders
 {
-    static MainForm Open(E_PanelKind pk)
+    MainForm Open(E_PanelKind pk)
     {
-        string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-        Directory.CreateDirectory(dir);
+        string dir = NewFolder();
         CData.ProjectFileName = Path.Combine(dir, "p.pnprj");
         if (CPanelKind.KindData.Count == 0) CPanelKind.Init();
         CPanelFileInfo pi = new CPanelFileInfo();
@@ -60,6 +59,28 @@ public class MainFormCommandTests
             Assert.Equal(command, cm.Command);
             Assert.Equal(cm.GetDisplayCommand(), CommandLabel(2));
             Assert.Equal(value != "", f.Changed);
+        }
+    }
+
+    /// <summary>On an internet panel a change to a user panel or to the previous one shows its kind and key, after a Top change was shown, and stays as it was on apply.</summary>
+    [Theory]
+    [InlineData('W', "ユーザーパネル", "W")]
+    [InlineData('*', "直前のパネル", "")]
+    public void InternetPanelShowsAndKeepsAChangeToAUserOrThePreviousPanel(char sub, string kind, string key)
+    {
+        using (MainForm f = Open(E_PanelKind.HL_Web))
+        {
+            CCommand top = MainForm.ButtonPanelList[0].ButtonInfo.Command, cm = MainForm.ButtonPanelList[1].ButtonInfo.Command;
+            top.Command = 'P';
+            top.SubCommand = 'T';
+            cm.Command = 'G';
+            cm.SubCommand = sub;
+            f.SelectButton(0, false);
+            f.SelectButton(1, false);
+            Assert.Equal(kind, Find<ComboBox>(f.CommandPanel, "CB_PsnelKind").Text);
+            Assert.Equal(key, Find<TextBox>(f.CommandPanel, "ED_PanelKey").Text);
+            f.ApplyCommand();
+            Assert.Equal("G" + sub, "" + cm.Command + cm.SubCommand);
         }
     }
 

@@ -9,13 +9,12 @@ using PanelMaker;
 using Xunit;
 
 [Collection("Statics")]
-public class MainFormTests
+public class MainFormTests : TempFolders
 {
     /// <summary>A 4 x 3 project of 80 x 60 buttons in a fresh folder, opened in the editor.</summary>
-    static MainForm Open(E_PanelKind pk, Action<CPanelFileInfo> setup = null, bool isNew = false)
+    MainForm Open(E_PanelKind pk, Action<CPanelFileInfo> setup = null, bool isNew = false)
     {
-        string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-        Directory.CreateDirectory(dir);
+        string dir = NewFolder();
         CData.ProjectFileName = Path.Combine(dir, "p.pnprj");
         if (CPanelKind.KindData.Count == 0) CPanelKind.Init();
         if (CCommand.CommandTable == null) CCommand.CommandTable = new List<CCommandTable>();
@@ -107,6 +106,49 @@ public class MainFormTests
             Assert.Equal("", Reload().ButtonInfo1[3].DisplayString2);
             Assert.True(f.ConfirmClose(DialogResult.No));
             Assert.False(File.Exists(bkup));
+        }
+    }
+
+    [Fact]
+    public void PicturesOfAnOpenedProjectAreDrawnWhenTheWindowShows()
+    {
+        using (MainForm f = Open(E_PanelKind.HL_Main, pi =>
+        {
+            Directory.CreateDirectory(CData.GetImageFolder());
+            using (Bitmap b = new Bitmap(80, 60))
+            {
+                using (Graphics g = Graphics.FromImage(b)) g.Clear(Color.Red);
+                using (FileStream fs = File.Create(CData.GetImageFileName("red"))) b.Save(fs, ImageFormat.Png);
+            }
+            pi.ButtonInfo1[5].ImageFileName = "red";
+        }))
+        {
+            f.Show();
+            Application.DoEvents();
+            using (Bitmap shot = new Bitmap(1, 1))
+            {
+                using (Graphics g = Graphics.FromImage(shot))
+                    g.CopyFromScreen(MainForm.ButtonPanelList[5].PointToScreen(new Point(40, 30)), Point.Empty, shot.Size);
+                Assert.Equal(Color.Red.ToArgb(), shot.GetPixel(0, 0).ToArgb());
+            }
+        }
+    }
+
+    /// <summary>Ctrl+S pressed on a grid button reaches the window, which saves as its menu item does.</summary>
+    [Fact]
+    public void CtrlSOnAGridButtonSavesTheProject()
+    {
+        using (MainForm f = Open(E_PanelKind.HL_Main))
+        {
+            f.Show();
+            f.SelectButton(3, false);
+            ((CButtonInfo)f.PropGrid.SelectedObject).DisplayString2 = "edit";
+            f.RedrawButtons();
+            ButtonPanel bp = MainForm.ButtonPanelList[3];
+            object[] args = { Message.Create(bp.Handle, 0x100, (IntPtr)Keys.S, IntPtr.Zero), Keys.Control | Keys.S };
+            Assert.True((bool)typeof(Control).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bp, args));
+            Assert.Equal("edit", Reload().ButtonInfo1[3].DisplayString2);
+            Assert.False(File.Exists(CData.ProjectFileName + ".bkup"));
         }
     }
 
@@ -224,9 +266,7 @@ public class MainFormTests
     [Fact]
     public void ProjectWithoutButtonsMarksTheWindowFailedInsteadOfThrowing()
     {
-        string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-        Directory.CreateDirectory(dir);
-        string file = Path.Combine(dir, "bad.pnprj");
+        string file = Path.Combine(NewFolder(), "bad.pnprj");
         File.WriteAllText(file, "<PanelInfo Kind=\"HL_Main\" />");
         CPanelFileInfo pi = new CPanelFileInfo();
         pi.Load(file);

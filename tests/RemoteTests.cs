@@ -8,16 +8,16 @@ using PanelMaker;
 using Xunit;
 
 [Collection("Statics")]
-public class RemoteTests
+public class RemoteTests : TempFolders
 {
     static object Call(object o, string name, params object[] args)
     {
         return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
     }
 
-    static string NewLog()
+    string NewLog()
     {
-        string log = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".log");
+        string log = Path.Combine(NewFolder(), "devices.log");
         Environment.SetEnvironmentVariable("PANELMAKER_DEVICE_LOG", log);
         return log;
     }
@@ -104,8 +104,7 @@ public class RemoteTests
             Assert.Equal(cm.StringList, got.StringList);
 
             // save and reopen of the project
-            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-            Directory.CreateDirectory(dir);
+            string dir = NewFolder();
             if (CPanelKind.KindData.Count == 0)
             {
                 CPanelKind.Init();

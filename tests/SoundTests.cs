@@ -9,13 +9,13 @@ using PanelMaker;
 using Xunit;
 
 [Collection("Statics")]
-public class SoundTests
+public class SoundTests : TempFolders
 {
-    private readonly string Dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+    private readonly string Dir;
 
     public SoundTests()
     {
-        Directory.CreateDirectory(Dir);
+        Dir = NewFolder();
         CData.ProjectFileName = Path.Combine(Dir, "p.pnprj");
         Directory.CreateDirectory(CData.GetSoundFolder());
         MainForm.ButtonPanelList.Clear();
@@ -157,6 +157,7 @@ public class SoundTests
     {
         var f = new SelectSoundForm("", "x");
         Call(f, "BT_Shityou_Click", null, EventArgs.Empty);
+        Assert.Null(f.MainWave);
         f.Dispose();
     }
 

@@ -10,7 +10,7 @@ using PanelMaker;
 using Xunit;
 
 [Collection("Statics")]
-public class StartTests
+public class StartTests : TempFolders
 {
     static T Field<T>(object o, string name)
     {
@@ -51,8 +51,7 @@ public class StartTests
     [Fact]
     public void HistoryIsShownInOrderAndPinAndRemoveKeepLinesTrue()
     {
-        string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-        Directory.CreateDirectory(dir);
+        string dir = NewFolder();
         string pinned = MakeProject(dir, "pinned", false);
         string newer = MakeProject(dir, "newer", true);
         string older = MakeProject(dir, "older", false);
@@ -118,8 +117,7 @@ public class StartTests
     [Fact]
     public void ProjectFileKeepsPaddingsAndFonts()
     {
-        string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-        Directory.CreateDirectory(dir);
+        string dir = NewFolder();
         CPanelKind.KindData.Clear();
         CPanelKind.Init();
         CPanelFileInfo pi = new CPanelFileInfo();
