@@ -28,8 +28,8 @@ namespace PanelMaker
         public static Point Kaizoudo;
         public static int DPI;
 
-        public const string KeyCharForData = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz1234567890ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾏﾐﾇﾒﾓﾔﾕﾖﾜｦﾝﾗﾘﾙﾚﾛ";
-        public const string KeyCharForFile = "ABCDEFGHIJKLMNOPQRSTUVWXYZ1234567890ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾏﾐﾇﾒﾓﾔﾕﾖﾜｦﾝﾗﾘﾙﾚﾛ";
+        public const string KeyCharForData = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz1234567890ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾏﾐﾑﾒﾓﾔﾕﾖﾜｦﾝﾗﾘﾙﾚﾛ";
+        public const string KeyCharForFile = "ABCDEFGHIJKLMNOPQRSTUVWXYZ1234567890ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾏﾐﾑﾒﾓﾔﾕﾖﾜｦﾝﾗﾘﾙﾚﾛ";
 
         static public string ProjectFileName;
 
