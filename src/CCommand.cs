@@ -388,7 +388,7 @@ namespace PanelMaker
                         {
                             for (int kk = 3; kk < items.Length; kk++)
                             {
-                                this.StringData += items[kk];
+                                this.StringData += "," + items[kk];
                             }
                         }
                     }

@@ -212,9 +212,9 @@ namespace PanelMaker
                 if (ED_Tanbun.Text.Length != 0)
                 {
                     bool bErr = false;
-                    // The ".WAV" suffix check runs only on texts longer than five characters, so a
-                    // short text like "a.wav" passes.
-                    if (ED_Tanbun.Text.Length > 5)
+                    // The ".WAV" suffix check runs on texts longer than four characters, so "a.wav"
+                    // is refused and ".wav" alone stays text.
+                    if (ED_Tanbun.Text.Length > 4)
                     {
                         if (CHanyou.StrConvFileNameToUpper(ED_Tanbun.Text.Substring(ED_Tanbun.Text.Length - 4)) == ".WAV")
                         {

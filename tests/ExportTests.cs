@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -93,6 +94,18 @@ public class ExportTests : IDisposable
         p.LayoutName = "キーボードパネル";
         string screen = "Screen=" + Screen.PrimaryScreen.Bounds.Width + "," + Screen.PrimaryScreen.Bounds.Height;
         Assert.Equal(expected.Replace("{screen}", screen).Split('|'), Export(p, name));
+    }
+
+    // 90 short texts: the 90th key (ﾑ) is no earlier one's.
+    [Theory]
+    [InlineData(E_PanelKind.HL_Main, "MainPanelA.tbl")]
+    [InlineData(E_PanelKind.HL_Web, "WebForm0.tbl")]
+    public void Export_GivesEachShortTextAKeyOfItsOwn(E_PanelKind kind, string name)
+    {
+        string cells = string.Join(";", Enumerable.Range(0, 90).Select(i => "B:t" + i));
+        string[] lines = Export(Project(kind, 90, cells, null), name);
+        var keys = lines.SkipWhile(l => l != "<ワンタッチ文章>").Skip(1).TakeWhile(l => l != "<END>").Select(l => l[0]);
+        Assert.Equal(90, keys.Distinct().Count());
     }
 
     [Fact]

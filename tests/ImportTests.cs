@@ -258,15 +258,27 @@ public class ImportTests : TempFolders
         Assert.Equal("old", File.ReadAllText(CData.GetSoundFileName("voice")));
     }
 
-    [Fact]
-    public void TableExternalCommandIsReadForTheDeviceKind()
+    /// <summary>A section line of the kind, from a table made on a screen half this one's size (a jump point scales, its further fields stay).</summary>
+    [Theory]
+    [InlineData(E_PanelKind.HL_KikiSousa, 'R', "外部コマンド", "A=calc.exe", "calc.exe")]
+    [InlineData(E_PanelKind.HL_WinCtrl, 'J', "ジャンプマウスデータ", "A=p,10,20,1,2", "p,20,40,1,2")]
+    public void TableSectionLineIsReadForTheKind(E_PanelKind kind, char main, string section, string line, string data)
     {
-        var pinfo = new CPanelFileInfo();
-        pinfo.Init(E_PanelKind.HL_KikiSousa, 20, 20, 1, 1);
-        var cm = pinfo.ButtonInfo1[0].Command;
-        cm.SetDataBySansyouTableInfo(new CSansyouTableButtonCommandInfo { MainCommand = 'R', SubCommand = 'A' },
-            new Dictionary<string, List<string>> { { "外部コマンド", new List<string> { "A=calc.exe" } } });
-        Assert.Equal("calc.exe", cm.StringData);
+        Size screen = CPanelFileInfo.ScreenSize;
+        CPanelFileInfo.ScreenSize = new Size(Screen.PrimaryScreen.Bounds.Width / 2, Screen.PrimaryScreen.Bounds.Height / 2);
+        try
+        {
+            var pinfo = new CPanelFileInfo();
+            pinfo.Init(kind, 20, 20, 1, 1);
+            var cm = pinfo.ButtonInfo1[0].Command;
+            cm.SetDataBySansyouTableInfo(new CSansyouTableButtonCommandInfo { MainCommand = main, SubCommand = 'A' },
+                new Dictionary<string, List<string>> { { section, new List<string> { line } } });
+            Assert.Equal(data, cm.StringData);
+        }
+        finally
+        {
+            CPanelFileInfo.ScreenSize = screen;
+        }
     }
 
     [Fact]
