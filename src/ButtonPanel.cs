@@ -376,6 +376,7 @@ public class ButtonPanel : System.Windows.Forms.Form
                 {
                     ButtonInfo.ImageFileName = "";
                     this.ImageFileName = "";
+                    ImageData.Image = null;
                 }
                 else
                 {

@@ -323,9 +323,8 @@ namespace PanelMaker
         }
 
         /// <summary>
-        /// Creates the Image, Sound and winimg subfolders. An existing subfolder has all its
-        /// top-level files deleted whatever needclear says. Nested folders such as backup are left
-        /// alone.
+        /// Creates the Image, Sound and winimg subfolders. With needclear, an existing subfolder has
+        /// all its top-level files deleted. Nested folders such as backup are left alone.
         /// </summary>
         public static void MakeResourceFolder(bool needclear)
         {
@@ -339,7 +338,7 @@ namespace PanelMaker
             {
                 Directory.CreateDirectory(wfnm);
             }
-            else
+            else if (needclear)
             {
                 foreach (string f in Directory.GetFiles(wfnm))
                 {
@@ -352,7 +351,7 @@ namespace PanelMaker
             {
                 Directory.CreateDirectory(wfnm);
             }
-            else
+            else if (needclear)
             {
                 foreach (string f in Directory.GetFiles(wfnm))
                 {
@@ -365,7 +364,7 @@ namespace PanelMaker
             {
                 Directory.CreateDirectory(wfnm);
             }
-            else
+            else if (needclear)
             {
                 foreach (string f in Directory.GetFiles(wfnm))
                 {

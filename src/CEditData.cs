@@ -81,6 +81,8 @@ namespace PanelMaker
         /// <param name="pt"></param>
         private void SetToumeiColor(Point pt)                   
         {
+            // A click beside the image has no pixel to fill.
+            if (pt.X < 0 || pt.Y < 0 || pt.X >= MemoryBMP.Width || pt.Y >= MemoryBMP.Height) return;
             Color cc = MemoryBMP.GetPixel(pt.X, pt.Y);
 
             // Paints the connected region around pt with the marker colour using tolerance 240,

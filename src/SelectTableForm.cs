@@ -178,7 +178,7 @@ namespace PanelMaker
         /// </summary>
         private void SetTableList(string fol)
         {
-            foreach (Control con in TablePanel.Controls)
+            foreach (Control con in new System.Collections.ArrayList(TablePanel.Controls))
             {
                 // The cast relies on the panel holding only buttons created in this method.
                 var bt = (Button)con;
@@ -281,7 +281,7 @@ namespace PanelMaker
         /// </summary>
         private void SelectStampForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            foreach (Control con in TablePanel.Controls)
+            foreach (Control con in new System.Collections.ArrayList(TablePanel.Controls))
             {
                 var bt = (Button)con;
                 if (bt.BackgroundImage != null)

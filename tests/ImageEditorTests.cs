@@ -80,6 +80,8 @@ public class ImageEditorTests : IDisposable
             f.Init();
             ((RadioButton)typeof(EditImageForm).GetField("RB_Toumei", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Checked = true;
             Call(f, "PB_Image_MouseDown", At(2, 2));
+            // A click beside the 50 x 40 image fills nothing.
+            Call(f, "PB_Image_MouseDown", At(300, 200));
             Call(f, "BT_OK_Click");
         }
         using (Bitmap b = Load(CData.GetImageFileName("Image-0001")))

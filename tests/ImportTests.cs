@@ -239,6 +239,19 @@ public class ImportTests : TempFolders
     }
 
     [Fact]
+    public void ResourceFolderKeepsItsFilesUnlessAskedToClear()
+    {
+        CData.ProjectFileName = Path.Combine(NewFolder(), "p.pnprj");
+        CData.MakeResourceFolder(true);
+        string snd = CData.GetSoundFileName("keep");
+        File.WriteAllText(snd, "");
+        CData.MakeResourceFolder(false);
+        Assert.True(File.Exists(snd));
+        CData.MakeResourceFolder(true);
+        Assert.False(File.Exists(snd));
+    }
+
+    [Fact]
     public void TableSoundWithATakenNameGetsAnotherName()
     {
         string d = NewFolder();
@@ -281,6 +294,26 @@ public class ImportTests : TempFolders
             var bt = (Button)Field<FlowLayoutPanel>(s, "TablePanel").Controls[0];
             Assert.Equal(new Size(40, 20), bt.BackgroundImage.Size);
             using (var b = new Bitmap((string)bt.Tag)) Assert.Equal(40, b.Width);
+        }
+    }
+
+    [Fact]
+    public void BrowserReleasesEveryButtonOnAnotherFolderAndOnClose()
+    {
+        string d = NewFolder();
+        foreach (string n in new[] { "a.bmp", "b.bmp", "c.bmp" })
+            using (var bmp = new Bitmap(4, 4)) bmp.Save(Path.Combine(d, n), System.Drawing.Imaging.ImageFormat.Bmp);
+        using (var s = new SelectTableForm(true))
+        {
+            var panel = Field<FlowLayoutPanel>(s, "TablePanel");
+            Call(s, "SetTableList", d);
+            var old = panel.Controls.Cast<Control>().ToList();
+            Call(s, "SetTableList", d);
+            Assert.All(old, c => Assert.True(c.IsDisposed));
+            var shown = panel.Controls.Cast<Control>().ToList();
+            Assert.Equal(3, shown.Count);
+            Call(s, "SelectStampForm_FormClosing", null, null);
+            Assert.All(shown, c => Assert.True(c.IsDisposed));
         }
     }
 

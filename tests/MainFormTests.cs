@@ -110,7 +110,7 @@ public class MainFormTests : TempFolders
     }
 
     [Fact]
-    public void PicturesOfAnOpenedProjectAreDrawnWhenTheWindowShows()
+    public void PicturesOfAnOpenedProjectAreDrawnWhenTheWindowShowsAndAGoneOneIsDropped()
     {
         using (MainForm f = Open(E_PanelKind.HL_Main, pi =>
         {
@@ -131,6 +131,15 @@ public class MainFormTests : TempFolders
                     g.CopyFromScreen(MainForm.ButtonPanelList[5].PointToScreen(new Point(40, 30)), Point.Empty, shot.Size);
                 Assert.Equal(Color.Red.ToArgb(), shot.GetPixel(0, 0).ToArgb());
             }
+            // A picture whose file is gone by the next redraw leaves the button without one, and it paints.
+            File.Copy(CData.GetImageFileName("red"), CData.GetImageFileName("gone"));
+            MainForm.ButtonPanelList[5].ButtonInfo.ImageFileName = "gone";
+            File.Delete(CData.GetImageFileName("gone"));
+            Exception shown = null;
+            System.Threading.ThreadExceptionEventHandler h = (s, e) => shown = e.Exception;
+            Application.ThreadException += h;
+            try { f.RedrawButtons(); } finally { Application.ThreadException -= h; }
+            Assert.Null(shown);
         }
     }
 
