@@ -16,7 +16,7 @@ namespace PanelMaker
     public class CTextAttribute
     {
         protected string mHyoujiStr = "";
-        private Font mStrFont = new Font("Meyrio UI", 9);
+        private Font mStrFont = new Font("Meiryo UI", 9);
 
         private ContentAlignment mTextPosition = ContentAlignment.MiddleCenter;
         private Color mStrForeColor = Color.Black;
@@ -486,7 +486,10 @@ namespace PanelMaker
                 string s = value;
                 if (value != "")
                 {
-                    System.IO.File.Exists(CData.GetSoundFileName(value));
+                    if (!System.IO.File.Exists(CData.GetSoundFileName(value)))
+                    {
+                        s = "";
+                    }
                 }
                 mSoundFileName = s;
             }

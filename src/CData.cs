@@ -117,14 +117,17 @@ namespace PanelMaker
                 Encoding.GetEncoding(932));
                 fflg = true;
 
-                // A line with no tab gives a null code, and the index below throws; that ends the
-                // whole load, keeping only the lines read so far.
+                // A line with no tab (or an empty code) gives a null code and is skipped.
                 while (sr.Peek() > -1)
                 {
                     StrToken tk = new StrToken(sr.ReadLine());
                     string key = tk.GetNext("\t");
                     string cds = tk.GetNext("\t");
                     int cd = 0;
+                    if (cds == null)
+                    {
+                        continue;
+                    }
                     // A one-character code that is a digit is taken as its character value, so "1"
                     // gives 49, not 1.
                     if (cds.Length == 1)

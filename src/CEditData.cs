@@ -66,6 +66,7 @@ namespace PanelMaker
             {
                 Bitmap im = new Bitmap(fnm.Replace('\\', System.IO.Path.DirectorySeparatorChar));
                 ResetImage(im);
+                im.Dispose();
             }
             catch
             {
@@ -110,6 +111,7 @@ namespace PanelMaker
 
             gg.DrawImage(MemoryBMP, new System.Drawing.Rectangle(0, 0, g1, g2),
                 new System.Drawing.Rectangle((int)(-ZeroPoint.X * zz), (int)(-ZeroPoint.Y * zz), g1, g2), GraphicsUnit.Pixel);
+            gg.Dispose();
 
             int h1 = (int)(rr.Width*zz);
             int h2 = (int)(rr.Height*zz);
@@ -137,6 +139,8 @@ namespace PanelMaker
             else
                 gg.DrawImage(bb, new System.Drawing.Rectangle(0, 0, rr.Width, rr.Height), new System.Drawing.Rectangle
                     (qq1, qq2, h1, h2), GraphicsUnit.Pixel);
+            gg.Dispose();
+            bb.Dispose();
 
             return im;
         }
@@ -183,6 +187,7 @@ namespace PanelMaker
             ggg.Clear(Color.FromArgb(255, 255, 254));
             ggg.DrawImage(img, new System.Drawing.Rectangle(0, 0, Width, Height), 
                 new System.Drawing.Rectangle(0, 0, Width, Height), GraphicsUnit.Pixel);
+            ggg.Dispose();
 
             ZeroPoint.X = 0;
             ZeroPoint.Y = 0;
@@ -251,6 +256,7 @@ namespace PanelMaker
             int h = (int)(Height / zz);
 
             gg.DrawImage(MemoryBMP, new System.Drawing.Rectangle(x, y,w, h), 0, 0, Width,Height, guUnit);
+            gg.Dispose();
 
             WorkBmp.MakeTransparent(Color.FromArgb(255, 255, 254));
 

@@ -734,7 +734,7 @@ namespace PanelMaker
                 }
 
             }
-            catch (XmlException e)
+            catch (Exception e)
             {
                 MessageBox.Show("エラーがありました" + e.Message);
                 loaded = false;

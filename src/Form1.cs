@@ -1157,6 +1157,7 @@ namespace PanelMaker
 				gr.Dispose();
 				tmpimg.Dispose();
 				newimg.Save(srcgazoufile.Replace('\\',Path.DirectorySeparatorChar));
+				newimg.Dispose();
 				sw.WriteLine(Path.GetFileName(srcgazoufile));
 				// The second line holds button width, button height, column count and row count.
 				// Width and height are taken from the text boxes as typed.
@@ -1584,6 +1585,7 @@ namespace PanelMaker
 							}
 						}
 					}
+					tmpImg.Dispose();
 					//	読み上げファイルだけ先に取り込み
 					string	srcsoundfile = CData.GetSoundFolder()+"\\P"+num.ToString()+"-"+ x.ToString().PadLeft(2,'0')+"-"+y.ToString().PadLeft(2,'0')+".wav";
 					if(File.Exists(srcsoundfile))
@@ -1719,6 +1721,7 @@ namespace PanelMaker
 				if(! File.Exists(CData.ImageTempFileName))
 				{
 					MessageBox.Show("ファイルがありません", "", MessageBoxButtons.OK);
+					em.Dispose();
 					return;
 				}
 				this.CB_BackGtoundImage.Enabled = true;
@@ -1830,6 +1833,7 @@ namespace PanelMaker
 				}
 				this.PICT_TableImage.Image = CData.GetTableImage(tblFm.SelectedFileName,1);
 			}
+			tblFm.Dispose();
 			
 		}
 
@@ -1849,6 +1853,7 @@ namespace PanelMaker
 				smallimg.Dispose();
 			}
 			SetPanelSize();
+			tblFm.Dispose();
 		}
 		void	SetPanelSize()
 		{

@@ -758,7 +758,7 @@ namespace PanelMaker
 
         /// <summary>
         /// Reads the panel folder from the HeartyAi settings file in code page 932. "PanelFolder\t"
-        /// is 12 characters, and its value is used only when the line is longer than 14. The first
+        /// is 12 characters, and its value is used only when the line is longer than 12. The first
         /// matching line wins. A missing file, a read error or a missing key leaves the default
         /// "パネルデータ". The result is always under the data folder.
         /// </summary>
@@ -780,7 +780,7 @@ namespace PanelMaker
 
                     if (data.IndexOf("PanelFolder\t") == 0)
                     {
-                        if (data.Length > 14)
+                        if (data.Length > 12)
                         {
                             foldername = data.Substring(12);
                         }

@@ -89,9 +89,9 @@ namespace PanelMaker
                     DateTime dt1 = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
                     DateTime dt0 = new DateTime(UsedFile[n].UsedDateTime.Year, UsedFile[n].UsedDateTime.Month, UsedFile[n].UsedDateTime.Day);
                     TimeSpan ts0 = dt1 - dt0;
-                    // After more than three whole days, the label comes from week ranges instead
+                    // After more than three calendar days, the label comes from week ranges instead
                     // of day counts.
-                    if (ts.Days > 3)
+                    if (ts0.Days > 3)
                     {
                         DateTime Today = DateTime.Today;
                         // Today minus DayOfWeek is the most recent Sunday at midnight, because
