@@ -117,14 +117,17 @@ namespace PanelMaker
                 Encoding.GetEncoding(932));
                 fflg = true;
 
-                // A line with no tab gives a null code, and the index below throws; that ends the
-                // whole load, keeping only the lines read so far.
+                // A line with no tab (or an empty code) gives a null code and is skipped.
                 while (sr.Peek() > -1)
                 {
                     StrToken tk = new StrToken(sr.ReadLine());
                     string key = tk.GetNext("\t");
                     string cds = tk.GetNext("\t");
                     int cd = 0;
+                    if (cds == null)
+                    {
+                        continue;
+                    }
                     // A one-character code that is a digit is taken as its character value, so "1"
                     // gives 49, not 1.
                     if (cds.Length == 1)
@@ -323,9 +326,8 @@ namespace PanelMaker
         }
 
         /// <summary>
-        /// Creates the Image, Sound and winimg subfolders. An existing subfolder has all its
-        /// top-level files deleted whatever needclear says. Nested folders such as backup are left
-        /// alone.
+        /// Creates the Image, Sound and winimg subfolders. With needclear, an existing subfolder has
+        /// all its top-level files deleted. Nested folders such as backup are left alone.
         /// </summary>
         public static void MakeResourceFolder(bool needclear)
         {
@@ -339,7 +341,7 @@ namespace PanelMaker
             {
                 Directory.CreateDirectory(wfnm);
             }
-            else
+            else if (needclear)
             {
                 foreach (string f in Directory.GetFiles(wfnm))
                 {
@@ -352,7 +354,7 @@ namespace PanelMaker
             {
                 Directory.CreateDirectory(wfnm);
             }
-            else
+            else if (needclear)
             {
                 foreach (string f in Directory.GetFiles(wfnm))
                 {
@@ -365,7 +367,7 @@ namespace PanelMaker
             {
                 Directory.CreateDirectory(wfnm);
             }
-            else
+            else if (needclear)
             {
                 foreach (string f in Directory.GetFiles(wfnm))
                 {

@@ -66,6 +66,7 @@ namespace PanelMaker
             {
                 Bitmap im = new Bitmap(fnm.Replace('\\', System.IO.Path.DirectorySeparatorChar));
                 ResetImage(im);
+                im.Dispose();
             }
             catch
             {
@@ -81,6 +82,8 @@ namespace PanelMaker
         /// <param name="pt"></param>
         private void SetToumeiColor(Point pt)                   
         {
+            // A click beside the image has no pixel to fill.
+            if (pt.X < 0 || pt.Y < 0 || pt.X >= MemoryBMP.Width || pt.Y >= MemoryBMP.Height) return;
             Color cc = MemoryBMP.GetPixel(pt.X, pt.Y);
 
             // Paints the connected region around pt with the marker colour using tolerance 240,
@@ -108,6 +111,7 @@ namespace PanelMaker
 
             gg.DrawImage(MemoryBMP, new System.Drawing.Rectangle(0, 0, g1, g2),
                 new System.Drawing.Rectangle((int)(-ZeroPoint.X * zz), (int)(-ZeroPoint.Y * zz), g1, g2), GraphicsUnit.Pixel);
+            gg.Dispose();
 
             int h1 = (int)(rr.Width*zz);
             int h2 = (int)(rr.Height*zz);
@@ -135,6 +139,8 @@ namespace PanelMaker
             else
                 gg.DrawImage(bb, new System.Drawing.Rectangle(0, 0, rr.Width, rr.Height), new System.Drawing.Rectangle
                     (qq1, qq2, h1, h2), GraphicsUnit.Pixel);
+            gg.Dispose();
+            bb.Dispose();
 
             return im;
         }
@@ -181,6 +187,7 @@ namespace PanelMaker
             ggg.Clear(Color.FromArgb(255, 255, 254));
             ggg.DrawImage(img, new System.Drawing.Rectangle(0, 0, Width, Height), 
                 new System.Drawing.Rectangle(0, 0, Width, Height), GraphicsUnit.Pixel);
+            ggg.Dispose();
 
             ZeroPoint.X = 0;
             ZeroPoint.Y = 0;
@@ -249,6 +256,7 @@ namespace PanelMaker
             int h = (int)(Height / zz);
 
             gg.DrawImage(MemoryBMP, new System.Drawing.Rectangle(x, y,w, h), 0, 0, Width,Height, guUnit);
+            gg.Dispose();
 
             WorkBmp.MakeTransparent(Color.FromArgb(255, 255, 254));
 
