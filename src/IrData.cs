@@ -25,10 +25,11 @@ namespace PanelMaker
         public int[] ir_data_size;
         /// <summary>
         /// Row per slot, column per stored word; ir_data_set and ir_data_get copy size*2 words, so
-        /// a slot holds at most half the row length as its size value.
+        /// a slot holds at most half the row length as its size value. An array of rows, as
+        /// XmlSerializer cannot write a two-dimensional array, kept in one IR_DATA element.
         /// </summary>
-        [XmlElement("IR_DATA")]
-        public uint[,] ir_data_rec_buff;
+        [XmlArray("IR_DATA")]
+        public uint[][] ir_data_rec_buff;
 
         /// <summary>
         /// Parameterless form exists for XmlSerializer; it leaves every array null, so Init and the
@@ -50,7 +51,7 @@ namespace PanelMaker
                 memo = new string[p_rec_num];
                 ir_freq = new int[p_rec_num];
                 ir_data_size = new int[p_rec_num];
-                ir_data_rec_buff = new uint[p_rec_num, p_ir_data_buff_size];
+                ir_data_rec_buff = new uint[p_rec_num][];
 
                 // Explicit clearing repeats what new already does for numeric arrays, but memo
                 // entries would otherwise be null rather than empty strings.
@@ -60,10 +61,11 @@ namespace PanelMaker
                     // A frequency of 0 marks the slot as empty.
                     ir_freq[itr] = 0;                 // キャリア周波数0=不正値でクリア
                     ir_data_size[itr] = 0;         // 格納データサイズの初期化
+                    ir_data_rec_buff[itr] = new uint[p_ir_data_buff_size];
 
                     for (int itr2 = 0; itr2 < p_ir_data_buff_size; itr2++)
                     {  // 格納データ長分回す
-                        ir_data_rec_buff[itr, itr2] = 0;          // 格納データを0初期化
+                        ir_data_rec_buff[itr][itr2] = 0;          // 格納データを0初期化
                     }
                 }
             }
@@ -94,7 +96,7 @@ namespace PanelMaker
 
                     for (int itr2 = 0; itr2 < IR_DATA_BUFF_SIZE; itr2++)
                     {  // 格納データ長分回す
-                        ir_data_rec_buff[itr, itr2] = 0;          // 格納データを0初期化
+                        ir_data_rec_buff[itr][itr2] = 0;          // 格納データを0初期化
                     }
                 }
             }
@@ -136,10 +138,10 @@ namespace PanelMaker
 
                     // Copies size*2 words, for example size 100 copies 200 words; a size above
                     // 2400 overruns the 4800 column row and the catch leaves the slot partly
-                    // written while still returning 0.
+                    // written and returns 1.
                     for (int itr2 = 0; itr2 < p_ir_data_size * 2; itr2++)
                     {
-                        ir_data_rec_buff[p_idx, itr2] = p_ir_data[itr2];
+                        ir_data_rec_buff[p_idx][itr2] = p_ir_data[itr2];
                     }
                 }
                 else
@@ -149,6 +151,7 @@ namespace PanelMaker
             }
             catch
             {
+                status = 1;                                  // エラーの設定
             }
 
             return status;
@@ -162,7 +165,7 @@ namespace PanelMaker
         /// <param name="p_ir_freq">格納されたIRキャリア周波数</param>
         /// <param name="p_ir_data_size">格納されたデータ数</param>
         /// <param name="p_ir_data">格納されたデータ</param>
-        public int ir_data_get(int p_idx, string p_memo, ref int p_ir_freq, ref int p_ir_data_size, ref uint[] p_ir_data, int p_ir_data_buff_size)
+        public int ir_data_get(int p_idx, ref string p_memo, ref int p_ir_freq, ref int p_ir_data_size, ref uint[] p_ir_data, int p_ir_data_buff_size)
         {
             int status = 0;                 // 戻り値格納用
 
@@ -171,20 +174,19 @@ namespace PanelMaker
                 if ((p_idx >= 0) && (p_idx < 32))
                 { // 参照数より小さい場合
                     // p_ir_data must hold at least p_ir_data_buff_size words, or the clearing loop
-                    // throws and the catch returns 0 with nothing copied.
+                    // throws and the catch returns 1 with nothing copied.
                     for (int itr2 = 0; itr2 < p_ir_data_buff_size; itr2++)
                     {
                         p_ir_data[itr2] = 0;                   // 格納データを0初期化
                     }
 
-                    // p_memo is passed by value, so the caller never sees this memo.
                     p_memo = memo[p_idx];               // メモを格納
                     p_ir_freq = ir_freq[p_idx];                // キャリア周波数を格納
                     p_ir_data_size = ir_data_size[p_idx];        // 格納データ数を格納
 
                     for (int itr2 = 0; itr2 < (p_ir_data_size * 2); itr2++)
                     {
-                        p_ir_data[itr2] = ir_data_rec_buff[p_idx, itr2];
+                        p_ir_data[itr2] = ir_data_rec_buff[p_idx][itr2];
                     }
                 }
                 else
@@ -194,6 +196,7 @@ namespace PanelMaker
             }
             catch
             {
+                status = 1;                                  // エラーの設定
             }
 
             return status;
@@ -219,7 +222,7 @@ namespace PanelMaker
                     ir_data_size[p_idx] = 0;       // 格納データ数を初期化
                     for (int itr2 = 0; itr2 < IR_DATA_BUFF_SIZE; itr2++)
                     {
-                        ir_data_rec_buff[p_idx, itr2] = 0;
+                        ir_data_rec_buff[p_idx][itr2] = 0;
                     }
                 }
                 else

@@ -115,15 +115,15 @@ namespace PanelMaker
             buf[0] = (byte)port;
             buf[1] = 0;
             serialPort1.Write(buf, 0, 2);
-            bool er = false;
+            bool er = true;
             RcvCount = 0;
             {
                 int stTime = Environment.TickCount;
                 RcvOK = false;
                 do
                 {
-                    // First reply must arrive within 1000 ms; if none does, er stays false and the
-                    // payload is still sent.
+                    // First reply must arrive within 1000 ms; if none does, er stays true and
+                    // nothing more is sent.
                     if (RcvCount == 1)
                     {
                         er = false;
@@ -157,6 +157,8 @@ namespace PanelMaker
                 {
                     int stTime = Environment.TickCount;
                     RcvOK = false;
+                    // Failed until the second reply comes within 1000 ms.
+                    er = true;
                     do
                     {
                         // RcvCount counts replies across both phases, so the second reply is
@@ -313,16 +315,18 @@ namespace PanelMaker
                     serialPort1.Read(sbuff, 0, 2);
                     if (sbuff[0] == 0xA0 && sbuff[1] == 0xC8)
                     {
-                        // Reads up to 1000 bytes after the marker; any unfilled bytes stay zero
-                        // and appear as "00" pairs in the hex text.
+                        // Reads the 1000 bytes after the marker; Read returns what has come so
+                        // far, so it is called until all of them are in.
                         sbuff = new byte[1000];
-                        serialPort1.Read(sbuff, 0, 1000);
+                        int got = 0;
+                        while (got < 1000)
+                        {
+                            got += serialPort1.Read(sbuff, got, 1000 - got);
+                        }
                         RcvData = System.BitConverter.ToString(sbuff).Replace("-", string.Empty);
                         RcvOK = true;
                     }
-                    // Tests the buffer that may have just been replaced by the 1000 byte read, not
-                    // the original marker.
-                    if (sbuff[0] == 0xA0 && sbuff[1] == 0xFA)
+                    else if (sbuff[0] == 0xA0 && sbuff[1] == 0xFA)
                     {
                         RcvOK = false;
                     }

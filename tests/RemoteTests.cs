@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Serialization;
 using PanelMaker;
 using Xunit;
 
@@ -155,6 +156,25 @@ public class RemoteTests : TempFolders
             Assert.Equal(1, ExportTests.MessageBoxesOf(() => ok = panel.SetParamaterToData(new CButtonInfo().Command)));
             Assert.False(ok);
         }
+    }
+
+    // A stored slot comes back whole, its memo too, after the data is written and read as XML.
+    [Fact]
+    public void IrDataSlotComesBackWithItsMemoAfterAnXmlSaveAndLoad()
+    {
+        IrData d = new IrData(32, 4800);
+        Assert.Equal(0, d.ir_data_set(3, "TV", 38000, 2, new uint[] { 1, 2, 3, 4 }));
+        XmlSerializer xs = new XmlSerializer(typeof(IrData));
+        StringWriter sw = new StringWriter();
+        xs.Serialize(sw, d);
+        IrData back = (IrData)xs.Deserialize(new StringReader(sw.ToString()));
+        string memo = "";
+        int freq = 0, size = 0;
+        uint[] data = new uint[4800];
+        Assert.Equal(0, back.ir_data_get(3, ref memo, ref freq, ref size, ref data, 4800));
+        Assert.Equal("TV", memo);
+        Assert.Equal(38000, freq);
+        Assert.Equal(new uint[] { 1, 2, 3, 4, 0 }, data.Take(5));
     }
 
     [Fact]
