@@ -22,15 +22,20 @@ namespace PanelMaker
 
         /// <summary>
         /// The converter instance is created once and reused by every Convert call; err is filled
-        /// by the native create call.
+        /// by the native create call, which gives no instance when it fails (for example with no
+        /// dictionary), and then Init throws and the next call tries again.
         /// </summary>
         unsafe protected static void Init()
         {
             if (ins == IntPtr.Zero)
             {
-                Int16 err;
+                Int16 err = 0;
                 void* eerr = &err;
                 ins = AqKanji2Koe_Create(CData.InstallFolder + @"\aq_dic", (System.IntPtr)eerr);
+                if (ins == IntPtr.Zero)
+                {
+                    throw new Exception("読み変換の辞書を開けませんでした（エラー " + err + "）");
+                }
             }
         }
         public static string Convert(string knj)
@@ -39,7 +44,11 @@ namespace PanelMaker
             // The same 200000 capacity is passed as the buffer length, so the native call cannot
             // be told the buffer is larger than it is.
             StringBuilder sbKoe = new StringBuilder(200000);
-            AqKanji2Koe_Convert(ins, knj, sbKoe, 200000);
+            int ret = AqKanji2Koe_Convert(ins, knj, sbKoe, 200000);
+            if (ret != 0)
+            {
+                throw new Exception("読みに変換できませんでした（エラー " + ret + "）");
+            }
             // Kana after an underscore is rewritten into katakana. Longer patterns such as "_すぃ"
             // and "_ちゅ" must come before "_す" and "_ち", or the single kana would be replaced first
             // and the longer pattern would no longer match.

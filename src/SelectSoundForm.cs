@@ -80,7 +80,7 @@ namespace PanelMaker
 		//DLLの関数宣言
 		
 		[DllImport("AquesTalk2Da.dll")]
-		private static extern void AquesTalk2Da_Release();
+		private static extern void AquesTalk2Da_Release(IntPtr hMe);
 		[DllImport("AquesTalk2Da.dll")]
 		private static extern IntPtr AquesTalk2Da_Create();
 		[DllImport("AquesTalk2.dll")]
@@ -887,7 +887,16 @@ namespace PanelMaker
 			{
 				AquesTalk2Da_Stop(AquestTalkHandle);
 			}
-			SetTalkData(str2, sp);
+			// A text the converter cannot read (or no dictionary) is reported, and nothing is made.
+			try
+			{
+				SetTalkData(str2, sp);
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+				return;
+			}
 
 			if (sv)
 			{
@@ -1213,8 +1222,9 @@ namespace PanelMaker
 				short[] newd = new short[d.Length];
 				for (int i=0; i<newd.Length; i++)
 				{
-					// Scaled in int before dividing, so 150 turns 1000 into 1500.
-					newd[i] = (short)((int)d[i]*ritu/100);
+					// Scaled in int before dividing, so 150 turns 1000 into 1500; what goes past the
+					// short range is held at its end instead of wrapping round.
+					newd[i] = (short)Math.Max(short.MinValue, Math.Min(short.MaxValue, (int)d[i]*ritu/100));
 				}
 				this.MainWave.SetWaveData16(newd);
 				this.drawWave();
@@ -1267,6 +1277,17 @@ namespace PanelMaker
 			if(disposing && (components != null))
 			{
 				components.Dispose();
+			}
+			// The player made in the constructor and the voice LoadFile read are released here.
+			if (AquestTalkHandle!=IntPtr.Zero)
+			{
+				AquesTalk2Da_Release(AquestTalkHandle);
+				AquestTalkHandle = IntPtr.Zero;
+			}
+			if (VoiceData!=IntPtr.Zero)
+			{
+				Marshal.FreeHGlobal(VoiceData);
+				VoiceData = IntPtr.Zero;
 			}
 			base.Dispose(disposing);
 		}

@@ -161,6 +161,21 @@ public class SoundTests : TempFolders
         f.Dispose();
     }
 
+    // Raising the volume again holds the loudest samples at the ends of the range, not wrapped round.
+    [Fact]
+    public void Volume_RaisedTwice_HoldsLoudSamples()
+    {
+        var f = new SelectSoundForm("", "x");
+        Call(f, "SelectSoundForm_Shown", null, EventArgs.Empty);
+        f.MainWave = SelectSoundForm.SetMainFile(Wav("a.wav", 1, 16, 44100, Sine(5000, 1, 16)), false);
+        ((ComboBox)Field(f, "CB_Volume").GetValue(f)).Text = "200";
+        Call(f, "BT_Volume_Click", null, EventArgs.Empty);
+        Call(f, "BT_Volume_Click", null, EventArgs.Empty);
+        Assert.Equal(short.MaxValue, f.MainWave.getWaveData16().Max());
+        Assert.Equal(short.MinValue, f.MainWave.getWaveData16().Min());
+        f.Dispose();
+    }
+
     private static FieldInfo Field(object o, string n) => o.GetType().GetField(n, BindingFlags.NonPublic | BindingFlags.Instance);
     private static void Call(object o, string n, params object[] a) => o.GetType().GetMethod(n, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, a);
 }

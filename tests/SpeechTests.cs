@@ -72,6 +72,20 @@ public class SpeechTests : IDisposable
         }
     }
 
+    // With no dictionary the converter is not made: generating says so and makes no sound.
+    [Fact]
+    public void GenerateWithoutTheDictionarySaysSoAndMakesNoSound()
+    {
+        using (var f = new SpeechForm())
+        {
+            Call(f, "SelectSoundForm_Shown", null, EventArgs.Empty);
+            CVc2.ins = IntPtr.Zero;
+            CData.InstallFolder = Path.GetTempPath() + Guid.NewGuid();
+            Assert.Equal(1, ExportTests.MessageBoxesOf(() => Call(f, "Talk", 100, "あいう", true)));
+            Assert.Null(f.MainWave);
+        }
+    }
+
     [Fact]
     public void GenerateMakesTheDialogsSoundAsLongAsTheTextAndListenReturns()
     {

@@ -1,6 +1,6 @@
 // Stand-in for the speech engine's player (AquesTalk2Da.dll), with only the functions the program
-// imports (SelectSoundForm.cs, which declares Release without the handle). Nothing is sounded:
-// playing returns at once and nothing is ever playing.
+// imports (SelectSoundForm.cs). Nothing is sounded: playing returns at once and nothing is ever
+// playing.
 static int player;
 
 void *AquesTalk2Da_Create(void)
@@ -8,7 +8,7 @@ void *AquesTalk2Da_Create(void)
     return &player;
 }
 
-void AquesTalk2Da_Release(void)
+void AquesTalk2Da_Release(void *hMe)
 {
 }
 
