@@ -18,7 +18,7 @@ public class ButtonPanel : System.Windows.Forms.Form
     public static MainForm MainFm;
     int Number;
     private System.ComponentModel.IContainer components = null;
-    Label[] TextLabel = new Label[3];
+    Label[] TextLabel = new Label[CButtonInfo.TextCount];
     private System.Windows.Forms.Label Moji1;
     private System.Windows.Forms.PictureBox ImageData;
     private System.Windows.Forms.Panel PN_Base;
@@ -420,7 +420,7 @@ public class ButtonPanel : System.Windows.Forms.Form
             Moji1.Parent = PN_Base;
         }
 
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < CButtonInfo.TextCount; i++)
         {
             CTextAttribute textdata = ButtonInfo.TextData[i];
             // Every label fills its parent, so a layer shows even while the layers under it are

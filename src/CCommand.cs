@@ -717,7 +717,7 @@ namespace PanelMaker
             {
             if (key == "短文" && mCommand == 'B')
             {
-                char[] idx = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz1234567890ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾏﾐﾑﾒﾓﾔﾕﾖﾜｦﾝﾗﾘﾙﾚﾛ".ToArray();
+                char[] idx = CData.KeyCharForData.ToArray();
                 // ct picks the sub command character from idx. A ct past the end of idx throws.
                 mSubCommand = idx[ct];
                 string s = "";
@@ -753,7 +753,7 @@ namespace PanelMaker
             }
             else if (key == "外部コマンド" && mCommand == 'R')
             {
-                char[] idx = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz1234567890ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾏﾐﾑﾒﾓﾔﾕﾖﾜｦﾝﾗﾘﾙﾚﾛ".ToArray();
+                char[] idx = CData.KeyCharForData.ToArray();
                 mSubCommand = idx[ct];
                 // The '=' form matches the token used to read 外部コマンド.
                 string s = idx[ct].ToString() + "=" + mStringData + "\r\n";

@@ -84,7 +84,7 @@ namespace PanelMaker
 
                     // ct picks the code character from this fixed table; ct beyond its length
                     // throws.
-                    mSubCommand = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz1234567890ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾏﾐﾑﾒﾓﾔﾕﾖﾜｦﾝﾗﾘﾙﾚﾛ"[ct];
+                    mSubCommand = CData.KeyCharForData[ct];
 
                     string lo = "";
 
@@ -108,7 +108,7 @@ namespace PanelMaker
                     string w = st.GetNext("\n");
                     while(w != null)
                     {
-                        lo += "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz1234567890ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾏﾐﾑﾒﾓﾔﾕﾖﾜｦﾝﾗﾘﾙﾚﾛ"[ct] + "," + w + "\r\n";
+                        lo += CData.KeyCharForData[ct] + "," + w + "\r\n";
                         w = st.GetNext("\n");
                     }
 
@@ -120,7 +120,7 @@ namespace PanelMaker
                     }
                     else
                     {
-                        mSubCommand = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz1234567890ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾏﾐﾑﾒﾓﾔﾕﾖﾜｦﾝﾗﾘﾙﾚﾛ"[ct];
+                        mSubCommand = CData.KeyCharForData[ct];
                     }
 
                     return lo;
@@ -130,11 +130,11 @@ namespace PanelMaker
             {
                 if(mCommand == '+')
                 {
-                    mSubCommand = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz1234567890ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾏﾐﾑﾒﾓﾔﾕﾖﾜｦﾝﾗﾘﾙﾚﾛ"[ct];
+                    mSubCommand = CData.KeyCharForData[ct];
 
-                    string lo = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz1234567890ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾏﾐﾑﾒﾓﾔﾕﾖﾜｦﾝﾗﾘﾙﾚﾛ"[ct] + "=" + mStringData + "\r\n";
+                    string lo = CData.KeyCharForData[ct] + "=" + mStringData + "\r\n";
 
-                    mSubCommand = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz1234567890ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾏﾐﾑﾒﾓﾔﾕﾖﾜｦﾝﾗﾘﾙﾚﾛ"[ct];
+                    mSubCommand = CData.KeyCharForData[ct];
 
                     return lo;
                 }

@@ -165,7 +165,7 @@ namespace PanelMaker
                 if(mCommand == 'B')
                 {
                     // ct picks the code character; ct beyond the table length throws.
-                    mSubCommand = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz1234567890ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾏﾐﾑﾒﾓﾔﾕﾖﾜｦﾝﾗﾘﾙﾚﾛ"[ct];
+                    mSubCommand = CData.KeyCharForData[ct];
 
                     string lo = "";
 
@@ -188,7 +188,7 @@ namespace PanelMaker
                     string w = st.GetNext("\n");
                     while(w != null)
                     {
-                        lo += "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz1234567890ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾏﾐﾑﾒﾓﾔﾕﾖﾜｦﾝﾗﾘﾙﾚﾛ"[ct] + "," + w + "\r\n";
+                        lo += CData.KeyCharForData[ct] + "," + w + "\r\n";
                         w = st.GetNext("\n");
                     }
 
@@ -200,7 +200,7 @@ namespace PanelMaker
                     }
                     else
                     {
-                        mSubCommand = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz1234567890ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾏﾐﾑﾒﾓﾔﾕﾖﾜｦﾝﾗﾘﾙﾚﾛ"[ct];
+                        mSubCommand = CData.KeyCharForData[ct];
                     }
 
                     return lo;

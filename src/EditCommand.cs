@@ -61,12 +61,12 @@ namespace PanelMaker
 				{
 					// ct picks one character of this table as the option key, so ct must be below
 					// the table length or the index throws.
-					const string pStr = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz1234567890ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾏﾐﾑﾒﾓﾔﾕﾖﾜｦﾝﾗﾘﾙﾚﾛ";
+					const string pStr = CData.KeyCharForData;
 					mSubCommand =pStr[ct];
 					string buf = pStr[ct] + "=" + mStringData + "\r\n";
 					// SubCommand ends up equal to the key written in buf, so the button later
 					// refers back to the option line just exported.
-					mSubCommand = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz1234567890ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾏﾐﾑﾒﾓﾔﾕﾖﾜｦﾝﾗﾘﾙﾚﾛ"[ct];
+					mSubCommand = CData.KeyCharForData[ct];
 					return buf;
 				}
 			}
@@ -523,7 +523,7 @@ namespace PanelMaker
 		{
 			if ("短文" == key && 'B' == mCommand)
 			{
-				const string pStr = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz1234567890ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾏﾐﾑﾒﾓﾔﾕﾖﾜｦﾝﾗﾘﾙﾚﾛ";
+				const string pStr = CData.KeyCharForData;
 				mSubCommand = pStr[ct];
 				string buf = "";
 				// Escaped "\r\n" sequences typed in the text become real line breaks before
@@ -953,7 +953,7 @@ namespace PanelMaker
 		{
 			if("短文"==key && 'B'==mCommand)
 			{
-				const string pStr = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz1234567890ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾏﾐﾑﾒﾓﾔﾕﾖﾜｦﾝﾗﾘﾙﾚﾛ";
+				const string pStr = CData.KeyCharForData;
 				mSubCommand=pStr[ct];
 				string buf = "";
 				string textNm = mStringData.Replace("\\r\\n", "\n");
@@ -981,18 +981,18 @@ namespace PanelMaker
 			}
 			else if("キーマクロ"==key && '+'==mCommand)
 			{
-				const string pStr = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz1234567890ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾏﾐﾑﾒﾓﾔﾕﾖﾜｦﾝﾗﾘﾙﾚﾛ";
+				const string pStr = CData.KeyCharForData;
 				mSubCommand =pStr[ct];
 				string buf = pStr[ct] + "=" + mStringData + "\r\n";
-				mSubCommand = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz1234567890ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾏﾐﾑﾒﾓﾔﾕﾖﾜｦﾝﾗﾘﾙﾚﾛ"[ct];
+				mSubCommand = CData.KeyCharForData[ct];
 				return buf;
 			}
 			else if("ジャンプマウス"==key && 'J'==mCommand)
 			{
-				const string pStr = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz1234567890ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾏﾐﾑﾒﾓﾔﾕﾖﾜｦﾝﾗﾘﾙﾚﾛ";
+				const string pStr = CData.KeyCharForData;
 				mSubCommand =pStr[ct];
 				string buf = pStr[ct] + "=" + mStringData + "\r\n";
-				mSubCommand = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz1234567890ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾏﾐﾑﾒﾓﾔﾕﾖﾜｦﾝﾗﾘﾙﾚﾛ"[ct];
+				mSubCommand = CData.KeyCharForData[ct];
 				return buf;
 			}
 

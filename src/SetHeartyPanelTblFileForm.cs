@@ -387,7 +387,7 @@ namespace PanelMaker
                 }
                 else if (CB_PsnelKind.Text == "ユーザーパネル" && ED_PanelKey.Text != "")
                 {
-                    string keys = "ABCDEFGHIJKLMNOPQRSTUVWXYZ1234567890ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾏﾐﾑﾒﾓﾔﾕﾖﾜｦﾝﾗﾘﾙﾚﾛ";
+                    string keys = CData.KeyCharForFile;
                     for (int i = 0; i < keys.Length; i++)
                     {
                         if (keys[i] == ED_PanelKey.Text[0])
@@ -433,7 +433,7 @@ namespace PanelMaker
                 }
                 else if (CB_PsnelKind.Text == "ユーザーパネル" && ED_PanelKey.Text != "")
                 {
-                    string keys = "ABCDEFGHIJKLMNOPQRSTUVWXYZ1234567890ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾏﾐﾑﾒﾓﾔﾕﾖﾜｦﾝﾗﾘﾙﾚﾛ";
+                    string keys = CData.KeyCharForFile;
                     for (int i = 0; i < keys.Length; i++)
                     {
                         if (keys[i] == ED_PanelKey.Text[0])
@@ -499,7 +499,7 @@ namespace PanelMaker
                 }
                 else if (CB_PsnelKind.Text == "ユーザーパネル" && ED_PanelKey.Text != "")
                 {
-                    string keys = "ABCDEFGHIJKLMNOPQRSTUVWXYZ1234567890ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾏﾐﾑﾒﾓﾔﾕﾖﾜｦﾝﾗﾘﾙﾚﾛ";
+                    string keys = CData.KeyCharForFile;
                     for (int i = 0; i < keys.Length; i++)
                     {
                         if (keys[i] == ED_PanelKey.Text[0])
