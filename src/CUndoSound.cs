@@ -29,12 +29,12 @@ namespace PanelMaker
         public bool Push(Int16[] bpList)
         {
             // 配列をコピー
-            Int16[] aa = new short[bpList.Length];
-            for (int i = 0; i < aa.Length; i++)
-                aa[i] = (short)bpList[i];
+            Int16[] copy = new short[bpList.Length];
+            for (int i = 0; i < copy.Length; i++)
+                copy[i] = bpList[i];
             // The array is copied first, so later edits by the caller to bpList do not change the
             // stored snapshot.
-            Data[UndoPos] = aa;
+            Data[UndoPos] = copy;
 
             // 右にずらして格納する
             if (UndoPos < 100)

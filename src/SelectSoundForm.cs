@@ -97,7 +97,7 @@ namespace PanelMaker
 		[DllImport("AquesTalk2Da.dll")]
 		private static extern int AquesTalk2Da_PlaySync(StringBuilder str, int sp, IntPtr pt);
 
-		 protected IntPtr AquestTalkHandle = IntPtr.Zero;
+		 protected IntPtr AquesTalkHandle = IntPtr.Zero;
 
 		//*****************************************************************************************
 
@@ -143,12 +143,12 @@ namespace PanelMaker
 			PictWav.BackColor = Color.Transparent;
 
 			// Speech synthesis is offered only when both native libraries and the phont folder
-			// exist. Otherwise AquestTalkHandle stays zero and the group stays hidden.
+			// exist. Otherwise AquesTalkHandle stays zero and the group stays hidden.
 			if (System.IO.File.Exists(CData.InstallFolder + "\\AquesTalk2Da.dll") &&
 				System.IO.File.Exists(CData.InstallFolder + "\\AquesTalk2.dll") &&
 				System.IO.Directory.Exists(CData.InstallFolder + "\\phont"))
 			{
-				AquestTalkHandle = AquesTalk2Da_Create();
+				AquesTalkHandle = AquesTalk2Da_Create();
 				GP_ForAquesTalk.Visible = true;
 			}
 
@@ -164,7 +164,7 @@ namespace PanelMaker
 		}
 		
 		
-		void Form1_DragEnter(object sender, DragEventArgs e)
+		void SelectSoundForm_DragEnter(object sender, DragEventArgs e)
 		{
 			e.Effect = DragDropEffects.None;
 
@@ -204,7 +204,7 @@ namespace PanelMaker
 			}
 		}
 		
-		void Form1_DragDrop(object sender, DragEventArgs e)
+		void SelectSoundForm_DragDrop(object sender, DragEventArgs e)
 		{
 			if (e.Data.GetDataPresent(DataFormats.FileDrop))
 			{
@@ -319,7 +319,7 @@ namespace PanelMaker
 					{
 						// The sum is taken in long because two samples of 30000 give 60000, which
 						// is beyond short. Halving brings it back to 30000.
-						long a = ((long)data[i*2]+(long)data[i*2+1]);
+						long a = (long)data[i*2]+data[i*2+1];
 						mdata[i] = (short)(a/2);
 					}
 				}
@@ -381,7 +381,7 @@ namespace PanelMaker
 				{
 					for (i=0; i<wdata.Length; i++)
 					{
-						wdata[i] = (short)((wdata[i])*ritu);
+						wdata[i] = (short)(wdata[i]*ritu);
 					}
 				}
 
@@ -438,11 +438,11 @@ namespace PanelMaker
 				short[] data = r.getWaveData16();
 				if (data==null)
 				{
-					byte[] dummy = r.getWaveData8();
-					data = new short[dummy.Length];
+					byte[] data8 = r.getWaveData8();
+					data = new short[data8.Length];
 					for (int i=0; i<data.Length; i++)
 					{
-						data[i] = (short)(dummy[i]*16);
+						data[i] = (short)(data8[i]*16);
 					}
 				}
 				short[] mdata = new short[data.Length/2];
@@ -451,7 +451,7 @@ namespace PanelMaker
 				{
 					for (int i=0; i<mdata.Length; i++)
 					{
-						long a = ((long)data[i*2]+(long)data[i*2+1]);
+						long a = (long)data[i*2]+data[i*2+1];
 						mdata[i] = (short)(a/2);
 					}
 				}
@@ -473,23 +473,23 @@ namespace PanelMaker
 					short[] _wavedata = r.getWaveData16();
 					if (_wavedata==null)
 					{
-						byte[] dummy = r.getWaveData8();
-						_wavedata = new short[dummy.Length];
+						byte[] data8 = r.getWaveData8();
+						_wavedata = new short[data8.Length];
 						for (int k=0; k<_wavedata.Length; k++)
 						{
-							_wavedata[k] = (short)(dummy[k]*16);
+							_wavedata[k] = (short)(data8[k]*16);
 						}
 					}
 
 
-					int Siz = (int)((double)(ritu)*_wavedata.Length);
+					int Siz = (int)(ritu*_wavedata.Length);
 					short[] newwav = new short[Siz];
 
 					int i,j;
 
 					for (i=0; i<Siz; i++)
 					{
-						int a = (int)((double)(i)/ritu);
+						int a = (int)(i/ritu);
 						newwav[i] = _wavedata[a];
 					}
 					
@@ -533,13 +533,13 @@ namespace PanelMaker
 
 					short[] _wavedata = r.getWaveData16();
 
-					int Siz = (int)((double)(ritu)*_wavedata.Length);
+					int Siz = (int)(ritu*_wavedata.Length);
 					short[] newwav = new short[Siz];
 
 					int i;
 					for (i=0; i<Siz; i++)
 					{
-						int a = (int)((double)(i)/ritu);
+						int a = (int)(i/ritu);
 						// Guards against rounding that points past the source end.
 						if (a>_wavedata.Length-1)
 						{
@@ -566,8 +566,6 @@ namespace PanelMaker
 
 			SelStart = e.X;
 			Selecting = true;
-
-			Rectangle pn = new Rectangle(SelStart,0,e.X,100);
 
 			Graphics g = Graphics.FromImage(AreaBmp);
 			g.FillRectangle(new SolidBrush(Color.White),new Rectangle(0,0,AreaBmp.Width, AreaBmp.Height));
@@ -601,7 +599,6 @@ namespace PanelMaker
 
 				int sx = SelStart;
 				int wx = e.X-sx;
-				Rectangle pn = new Rectangle(sx,0,wx,100);
 
 				g.FillRectangle(new SolidBrush(Color.White),new Rectangle(0,0,AreaBmp.Width, AreaBmp.Height));
 				g.FillRectangle(new SolidBrush(Color.Blue),new Rectangle(sx,0,wx,AreaBmp.Height));
@@ -621,7 +618,6 @@ namespace PanelMaker
 
 			int sx = SelStart;
 			int wx = SelWidth;
-			Rectangle pn = new Rectangle(sx,0,wx,100);
 
 			g.FillRectangle(new SolidBrush(Color.White),new Rectangle(0,0,AreaBmp.Width, AreaBmp.Height));
 			g.FillRectangle(new SolidBrush(Color.LightBlue),new Rectangle(sx,0,wx,AreaBmp.Height));
@@ -795,7 +791,7 @@ namespace PanelMaker
 			// Undo is bound to BT_Undo here, so it exists only after the form is shown.
 			this.Undo = new CUndoSound(BT_Undo);
 			
-			if (AquestTalkHandle!=IntPtr.Zero)
+			if (AquesTalkHandle!=IntPtr.Zero)
 			{
 				string[] flist = Directory.GetFiles(CData.InstallFolder+"\\phont","*.phont");
 
@@ -878,19 +874,15 @@ namespace PanelMaker
 
 			LoadFile(this.comboBox1.Text);
 
-			string str2 = "";
-
-			str2 = str;
-
 			//読んでいたら止めてから、読む
-			if (AquesTalk2Da_IsPlay(AquestTalkHandle)!=0)
+			if (AquesTalk2Da_IsPlay(AquesTalkHandle)!=0)
 			{
-				AquesTalk2Da_Stop(AquestTalkHandle);
+				AquesTalk2Da_Stop(AquesTalkHandle);
 			}
 			// A text the converter cannot read (or no dictionary) is reported, and nothing is made.
 			try
 			{
-				SetTalkData(str2, sp);
+				SetTalkData(str, sp);
 			}
 			catch (Exception ex)
 			{
@@ -939,7 +931,7 @@ namespace PanelMaker
 			else
 			{
 				//作成されたばかりですのでトークします
-				AquesTalk2Da_Play(AquestTalkHandle, TalkData[0].Text, sp, VoiceData, this.Handle, (uint)5523, (uint)0x0);
+				AquesTalk2Da_Play(AquesTalkHandle, TalkData[0].Text, sp, VoiceData, this.Handle, 5523, 0);
 			}
 		}
 
@@ -968,8 +960,7 @@ namespace PanelMaker
 				if (n==-1)
 				{
 					td = new CTalkData();
-					StringBuilder aStr1 = new StringBuilder(CVc2.Convert(wstr));
-					td.Text = aStr1;
+					td.Text = new StringBuilder(CVc2.Convert(wstr));
 					td.Speed = sp;
 					td.Muon = 0;
 					this.TalkData.Add(td);
@@ -978,8 +969,7 @@ namespace PanelMaker
 				else
 				{
 					td = new CTalkData();
-					StringBuilder aStr1 = new StringBuilder(CVc2.Convert(wstr.Substring(0, n+1)));
-					td.Text = aStr1;
+					td.Text = new StringBuilder(CVc2.Convert(wstr.Substring(0, n+1)));
 				
 					wstr = wstr.Substring(n+1);
 					// A rest of only 。 still keeps the chunk, with wstr left empty.
@@ -1113,9 +1103,7 @@ namespace PanelMaker
 				{
 					foreach (ButtonPanel bp in MainForm.ButtonPanelList)
 					{
-						CButtonInfo bi = null;
-						
-						bi = bp.ButtonInfo1;
+						CButtonInfo bi = bp.ButtonInfo1;
 						if (CHanyou.isSameFileName(bi.SoundFileName, nm))
 						{
 							ct++;
@@ -1260,9 +1248,7 @@ namespace PanelMaker
 			}
 			
 			// Zoom percent to samples per pixel: 100 gives 100, 25 gives 400, 10 gives 1000.
-			int syukusyou = 10000/size;
-			
-			this.Syukusyou = syukusyou;
+			this.Syukusyou = 10000/size;
 			
 			drawWave();
 		}
@@ -1279,10 +1265,10 @@ namespace PanelMaker
 				components.Dispose();
 			}
 			// The player made in the constructor and the voice LoadFile read are released here.
-			if (AquestTalkHandle!=IntPtr.Zero)
+			if (AquesTalkHandle!=IntPtr.Zero)
 			{
-				AquesTalk2Da_Release(AquestTalkHandle);
-				AquestTalkHandle = IntPtr.Zero;
+				AquesTalk2Da_Release(AquesTalkHandle);
+				AquesTalkHandle = IntPtr.Zero;
 			}
 			if (VoiceData!=IntPtr.Zero)
 			{
@@ -1709,8 +1695,8 @@ namespace PanelMaker
 			this.Name = "SelectSoundForm";
 			this.Text = "SelectSoundForm";
 			this.Shown += new System.EventHandler(this.SelectSoundForm_Shown);
-			this.DragDrop += new System.Windows.Forms.DragEventHandler(this.Form1_DragDrop);
-			this.DragEnter += new System.Windows.Forms.DragEventHandler(this.Form1_DragEnter);
+			this.DragDrop += new System.Windows.Forms.DragEventHandler(this.SelectSoundForm_DragDrop);
+			this.DragEnter += new System.Windows.Forms.DragEventHandler(this.SelectSoundForm_DragEnter);
 			((System.ComponentModel.ISupportInitialize)(this.PictWav)).EndInit();
 			this.PN_Wave.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.PictArea)).EndInit();

@@ -36,7 +36,7 @@ public class SpeechTests : IDisposable
     class SpeechForm : SelectSoundForm
     {
         public SpeechForm() : base("", "") { }
-        public bool Offered => AquestTalkHandle != IntPtr.Zero;
+        public bool Offered => AquesTalkHandle != IntPtr.Zero;
         public List<CTalkData> Split(string text) { SetTalkData(text, 100); return TalkData; }
     }
 
