@@ -35,7 +35,7 @@ namespace PanelMaker
         /// Looks in the current table folder first, then in the host product's basic panel folder,
         /// so a local copy takes precedence. Returns null when neither folder has the file.
         /// </summary>
-        protected Bitmap GetPanelImageFileName(string nm,int pnum)
+        protected Bitmap GetPanelImage(string nm,int pnum)
         {
             string paneldatafolder = CPanelFileInfo.TblFolder;
             string askpaneldatafolder = (CPanelFileInfo.isAiPanel) ? CData.HeartyAiRunFolder + "\\パネルデータ" : CData.InstallFolder + "\\パネルデータ";

@@ -82,7 +82,7 @@ namespace PanelMaker {
         /// </summary>
         private void SetNextPanelToForm(CCommand cm) {
             if (cm.Group == '>') {
-                this.ED_MovePanelKey.Text =  cm.Option.ToString() ?? "";
+                this.ED_MovePanelKey.Text =  cm.Option.ToString();
             } else
                 this.ED_MovePanelKey.Text = "";
 
@@ -211,24 +211,24 @@ namespace PanelMaker {
                     break;
 
                 case E_CommandKind.Relay:
-                    CCommand cm1 = this.CT_Relay.GetCommand();
+                    CCommand relayCommand = this.CT_Relay.GetCommand();
                     cm.Command = 'X';
-                    cm.SubCommand = cm1.SubCommand;
-                    cm.Option = cm1.Option;
+                    cm.SubCommand = relayCommand.SubCommand;
+                    cm.Option = relayCommand.Option;
                     f_ok = true;
                     break;
 
                 case E_CommandKind.Remocon:
-                    CCommand cm2 = this.CT_Remocon.GetCommand();
+                    CCommand remoconCommand = this.CT_Remocon.GetCommand();
                     // At least two entries must be present in the infrared data list before the
                     // command is saved. With fewer, the user is told nothing is registered and the
                     // save fails.
-                    if (cm2.StringList.Count > 1) {
+                    if (remoconCommand.StringList.Count > 1) {
                         cm.Command = '0';
                         cm.SubCommand = '0';
-                        cm.Option = cm2.Option;
-                        cm.StringData = cm2.StringData;
-                        cm.StringList.AddRange(cm2.StringList);
+                        cm.Option = remoconCommand.Option;
+                        cm.StringData = remoconCommand.StringData;
+                        cm.StringList.AddRange(remoconCommand.StringList);
                         f_ok = true;
                     }
                     else {
@@ -249,10 +249,10 @@ namespace PanelMaker {
                 case E_CommandKind.ChangePanel:
                     // An empty file kind means the chosen panel kind and key name no panel, so the
                     // key box is marked.
-                    string fileKind = CCommandAiKeyboard.GetPanelFileName(this.CB_PsnelKind.Text, this.ED_PanelKey.Text);
-                    if (fileKind != "") {
+                    string panelCode = CCommandAiKeyboard.GetPanelFileName(this.CB_PsnelKind.Text, this.ED_PanelKey.Text);
+                    if (panelCode != "") {
                         cm.Command = 'G';
-                        cm.SubCommand = fileKind[0];
+                        cm.SubCommand = panelCode[0];
                         f_ok = true;
                     } else {
                         this.ED_PanelKey.BackColor = Color.Salmon;
@@ -428,15 +428,15 @@ namespace PanelMaker {
             this.CB_Alt.Checked = false;
             this.CB_Win.Checked = false;
             this.Command = cm.GetCommandKind();
-            this.LB_Group.Text = cm.Group.ToString() ?? "";
+            this.LB_Group.Text = cm.Group.ToString();
             if (this.Command == E_CommandKind.Moji) {
                 ShowCommandPanel(this.PN_Moji);
-                this.ED_Moji.Text = cm.SubCommand.ToString() ?? "";
+                this.ED_Moji.Text = cm.SubCommand.ToString();
                 this.ED_Moji.BackColor = Color.White;
                 this.CB_MainCommand.Text = "１文字";
                 // Modifier state belongs only to one-byte characters, matching how
                 // SetParamaterToData writes '*' commands.
-                if (CHanyou.GetStrByteCount(cm.SubCommand.ToString() ?? "") == 1) {
+                if (CHanyou.GetStrByteCount(cm.SubCommand.ToString()) == 1) {
                     this.SetDoujiKeyToForm(cm.Option);
                 }
                 this.SetNextPanelToForm(cm);
@@ -448,7 +448,7 @@ namespace PanelMaker {
                 this.ShowCommandPanel(this.PN_TanbunSound);
                 // Drops the ".wav" that saving appended. This assumes StringData is at least four
                 // characters long.
-                ED_TanbunSound.Text = cm.StringData.Substring(0, cm.StringData.Length - 4) ?? "";
+                ED_TanbunSound.Text = cm.StringData.Substring(0, cm.StringData.Length - 4);
                 this.SetSityouButton();
                 this.ED_Tanbun.Text = "";
                 ED_TanbunSound.BackColor = Color.White;
@@ -462,7 +462,7 @@ namespace PanelMaker {
             }
             else if (this.Command == E_CommandKind.Tanbun) {
                 this.ShowCommandPanel(this.PN_Tanbun);
-                this.ED_Tanbun.Text = cm.StringData.Replace("\\r\\n","\r\n") ?? "";
+                this.ED_Tanbun.Text = cm.StringData.Replace("\\r\\n","\r\n");
                 this.ED_Tanbun.BackColor = Color.White;
                 this.CB_MainCommand.Text = "短文";
                 this.SetNextPanelToForm(cm);
@@ -619,7 +619,7 @@ namespace PanelMaker {
                 }
                 if (f_Sw) {
                     this.PN_PanelKey.Visible = true;
-                    this.ED_PanelKey.Text = cm.SubCommand.ToString() ?? "";
+                    this.ED_PanelKey.Text = cm.SubCommand.ToString();
                     this.ED_PanelKey.BackColor = Color.White;
                 }
                 else {
@@ -692,11 +692,11 @@ namespace PanelMaker {
             Bitmap panelImage = null;
             if (this.ED_MovePanelKey.Text.Length == 1) {
                 if (CPanelFileInfo.PanelKind == E_PanelKind.AI_Key) {
-                    panelImage = GetPanelImageFileName("KeyboardPanel" + this.ED_MovePanelKey.Text + ".tbl", 1);
+                    panelImage = GetPanelImage("KeyboardPanel" + this.ED_MovePanelKey.Text + ".tbl", 1);
                 } else if (CPanelFileInfo.PanelKind == E_PanelKind.AI_Mouse_ZoomSelect) {
-                    panelImage = GetPanelImageFileName("MousePanelZ" + this.ED_MovePanelKey.Text + ".tbl", 1);
+                    panelImage = GetPanelImage("MousePanelZ" + this.ED_MovePanelKey.Text + ".tbl", 1);
                 } else if (CPanelFileInfo.PanelKind == E_PanelKind.AI_Mouse_SisenMouse) {
-                    panelImage = GetPanelImageFileName("MousePanelM" + this.ED_MovePanelKey.Text + ".tbl", 1);
+                    panelImage = GetPanelImage("MousePanelM" + this.ED_MovePanelKey.Text + ".tbl", 1);
                 }
             }
             if (panelImage != null) {
@@ -719,14 +719,14 @@ namespace PanelMaker {
             } else {
                 this.PN_NextPanel.Visible = false;
             }
-            foreach (Panel pxx in this.CommandPanels) {
-                if (pxx == pn) {
-                    pxx.Visible = true;
-                    pxx.Left = 5;
-                    pxx.Top = 30;
+            foreach (Panel p in this.CommandPanels) {
+                if (p == pn) {
+                    p.Visible = true;
+                    p.Left = 5;
+                    p.Top = 30;
                 }
                 else {
-                    pxx.Visible = false;
+                    p.Visible = false;
                 }
             }
             if (pn == PN_Command) {
@@ -821,22 +821,22 @@ namespace PanelMaker {
         /// argument.
         /// </summary>
         private void ShowNextPanel() {
-            string fileInfo = "";
+            string panelCode = "";
             if (CPanelFileInfo.PanelKind == E_PanelKind.AI_Key) {
-                fileInfo = CCommandAiKeyboard.GetPanelFileName(this.CB_PsnelKind.Text, this.ED_PanelKey.Text);
+                panelCode = CCommandAiKeyboard.GetPanelFileName(this.CB_PsnelKind.Text, this.ED_PanelKey.Text);
             } else if (CPanelFileInfo.PanelKind == E_PanelKind.AI_Mouse_SisenMouse) {
-                fileInfo = CCommandAiMouseSisenMouse.GetPanelFileName(this.CB_PsnelKind.Text, this.ED_PanelKey.Text,false);
+                panelCode = CCommandAiMouseSisenMouse.GetPanelFileName(this.CB_PsnelKind.Text, this.ED_PanelKey.Text,false);
             } else if (CPanelFileInfo.PanelKind == E_PanelKind.AI_Mouse_ZoomSelect) {
-                fileInfo = CCommandAiMouseZoomSelect.GetPanelFileName(this.CB_PsnelKind.Text, this.ED_PanelKey.Text,false);
+                panelCode = CCommandAiMouseZoomSelect.GetPanelFileName(this.CB_PsnelKind.Text, this.ED_PanelKey.Text,false);
             }
             Bitmap panelImage = null;
-            if (fileInfo != "") {
+            if (panelCode != "") {
                 if (CPanelFileInfo.PanelKind == E_PanelKind.AI_Key) {
-                    panelImage = GetPanelImageFileName("KeyboardPanel" + fileInfo + ".tbl", 1);
+                    panelImage = GetPanelImage("KeyboardPanel" + panelCode + ".tbl", 1);
                 } else if (CPanelFileInfo.PanelKind == E_PanelKind.AI_Mouse_SisenMouse) {
-                    panelImage = GetPanelImageFileName("MousePanelM" + fileInfo + ".tbl", 1);
+                    panelImage = GetPanelImage("MousePanelM" + panelCode + ".tbl", 1);
                 } else if (CPanelFileInfo.PanelKind == E_PanelKind.AI_Mouse_ZoomSelect) {
-                    panelImage = GetPanelImageFileName("MousePanelZ" + fileInfo + ".tbl", 1);
+                    panelImage = GetPanelImage("MousePanelZ" + panelCode + ".tbl", 1);
                 }
                 this.Pict_NextPanel.Image = panelImage;
                 LB_Message.Text = "移動先パネルイメージ";
@@ -895,7 +895,7 @@ namespace PanelMaker {
         private void BT_CharToDisp_Click(object sender, EventArgs e) {
             if (this.ED_Moji.Text.Length == 1) {
                 this.BPanel.ButtonInfo.DisplayString1 = this.ED_Moji.Text;
-                NativeMethods.PostMessage(this.WindowHandle, 1731u, (IntPtr)1, (IntPtr)0);
+                NativeMethods.PostMessage(this.WindowHandle, 1731u, (IntPtr)1, IntPtr.Zero);
             }
         }
 
@@ -915,18 +915,18 @@ namespace PanelMaker {
         /// </summary>
         private void BT_SetTanbunSound_Click(object sender, EventArgs e) {
             SelectSoundForm SltSound = new SelectSoundForm(this.ED_TanbunSound.Text, "表示テキスト", true);
-            string ableImage = this.ED_TanbunSound.Text;
-            if (ableImage != "") {
-                ableImage = CData.GetImageFileName(ableImage);
+            string imageFileName = this.ED_TanbunSound.Text;
+            if (imageFileName != "") {
+                imageFileName = CData.GetImageFileName(imageFileName);
             }
             string fileName;
             if (SltSound.ShowDialog() == DialogResult.OK) {
                 fileName = SltSound.FileName;
-                string fileinfo = CData.GetSoundFileName(fileName);
-                if (File.Exists(fileinfo)) {
-                    CData.BackupSoundFile(fileinfo);
+                string soundFilePath = CData.GetSoundFileName(fileName);
+                if (File.Exists(soundFilePath)) {
+                    CData.BackupSoundFile(soundFilePath);
                 }
-                SltSound.MainWave.saveWav(fileinfo);
+                SltSound.MainWave.saveWav(soundFilePath);
             }
             else {
                 fileName = this.ED_TanbunSound.Text;

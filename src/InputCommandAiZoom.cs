@@ -121,7 +121,7 @@ namespace PanelMaker
 
             this.Command = cm.GetCommandKind();
 
-            this.LB_Group.Text = cm.Group.ToString() ?? "";
+            this.LB_Group.Text = cm.Group.ToString();
 
             if (this.Command == E_CommandKind.ChangePanel)
             {
@@ -190,7 +190,7 @@ namespace PanelMaker
                         if (isMove != 0)
                         {
                             this.PN_PanelKey.Visible = true;
-                            this.ED_PanelKey.Text = cm.SubCommand.ToString() ?? "";
+                            this.ED_PanelKey.Text = cm.SubCommand.ToString();
                             this.ED_PanelKey.BackColor = Color.White;
                         }
                         else
@@ -329,21 +329,21 @@ namespace PanelMaker
             {
                 if (this.CB_PsnelKind.Text == "Top")       // Top
                 {
-                    pict = GetPanelImageFileName(  "ClickOp0.tbl", 1);
+                    pict = GetPanelImage(  "ClickOp0.tbl", 1);
                 }
                 else if (this.CB_PsnelKind.Text == "移動パネル")
                 {
-                    pict = GetPanelImageFileName(  "ClickOpM.tbl", 1);
+                    pict = GetPanelImage(  "ClickOpM.tbl", 1);
                 }
                 else if (this.CB_PsnelKind.Text == "Fullメニュー")
                 {
-                    pict = GetPanelImageFileName("ClickOpF.tbl", 1);
+                    pict = GetPanelImage("ClickOpF.tbl", 1);
                 }
                 else if (this.CB_PsnelKind.Text == "ユーザーパネル" && this.ED_PanelKey.Text.Length == 1)
                 {
                     // The preview file name is built as "ClickOp" + key + ".tbl", e.g. key "A"
                     // gives "ClickOpA.tbl".
-                    pict = GetPanelImageFileName( "ClickOp" + this.ED_PanelKey.Text + ".tbl", 1);
+                    pict = GetPanelImage( "ClickOp" + this.ED_PanelKey.Text + ".tbl", 1);
                 }
             }
 

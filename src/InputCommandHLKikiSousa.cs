@@ -316,13 +316,13 @@ namespace PanelMaker
             {
                 if (CB_PsnelKind.Text == "Top")
                 {
-                    bmp = GetPanelImageFileName("機器操作0.tbl", 1);
+                    bmp = GetPanelImage("機器操作0.tbl", 1);
                 }
                 else if ((CB_PsnelKind.Text == "ユーザーパネル") && (ED_PanelKey.Text.Length == 1))
                 {
                     // The preview file is named from the key, e.g. key "A" gives "機器操作A.tbl", the
                     // same pattern that gives "機器操作0.tbl" for Top.
-                    bmp = GetPanelImageFileName("機器操作" + ED_PanelKey.Text + ".tbl", 1);
+                    bmp = GetPanelImage("機器操作" + ED_PanelKey.Text + ".tbl", 1);
                 }
             }
 

@@ -140,12 +140,12 @@ namespace PanelMaker
                     else
                     {
                         cm.Command = '全';
-                        char chr_ = ED_Moji.Text[0];
+                        char ch = ED_Moji.Text[0];
                         // Hiragana block 0x3041-0x309F plus 0x30FC and 0x30A0 are marked with
                         // option 'T'; other two-byte characters keep the option cleared by
                         // cm.Clear().
-                        if (0x3041 <= chr_ && chr_ <= 0x309f
-                            || chr_ == 0x30FC || chr_ == 0x30A0)
+                        if (0x3041 <= ch && ch <= 0x309f
+                            || ch == 0x30FC || ch == 0x30A0)
                         {
                             cm.Option = 'T';
                         }
@@ -168,10 +168,10 @@ namespace PanelMaker
 
             else if (Command == E_CommandKind.Relay)    // リレー
             {
-                CCommand cm_ = CT_Relay.GetCommand();
+                CCommand relayCommand = CT_Relay.GetCommand();
                 cm.Command = 'X';
-                cm.SubCommand = cm_.SubCommand;
-                cm.Option = cm_.Option;
+                cm.SubCommand = relayCommand.SubCommand;
+                cm.Option = relayCommand.Option;
                 bRes = true;
             }
 
@@ -562,7 +562,7 @@ namespace PanelMaker
                 }
             }
             // 表示条件に合わせて表示
-            PN_Shift.Visible = (IsView);
+            PN_Shift.Visible = IsView;
 
             // 表示条件に合わせてコントロールの表示位置を調整
             if (IsView == true)
@@ -676,29 +676,29 @@ namespace PanelMaker
             if (pn == PN_Command)
             {
                 CB_Command.Items.Clear();
-                foreach (CCommandTable cam in CCommand.CommandTable)
+                foreach (CCommandTable ct in CCommand.CommandTable)
                 {
-                    if (cam.PanelKind == "HL_WEB")
+                    if (ct.PanelKind == "HL_WEB")
                     {
-                        if (cam.CommandCategory == "C" && Command == E_CommandKind.OtherCommand)
+                        if (ct.CommandCategory == "C" && Command == E_CommandKind.OtherCommand)
                         {
-                            CB_Command.Items.Add(cam.Label);
+                            CB_Command.Items.Add(ct.Label);
                         }
-                        else if (cam.CommandCategory == "K" && Command == E_CommandKind.SpecialKey)
+                        else if (ct.CommandCategory == "K" && Command == E_CommandKind.SpecialKey)
                         {
-                            CB_Command.Items.Add(cam.Label);
+                            CB_Command.Items.Add(ct.Label);
                         }
-                        else if (cam.CommandCategory == "k" && Command == E_CommandKind.SCAKey)
+                        else if (ct.CommandCategory == "k" && Command == E_CommandKind.SCAKey)
                         {
-                            CB_Command.Items.Add(cam.Label);
+                            CB_Command.Items.Add(ct.Label);
                         }
-                        else if (cam.CommandCategory == "M" && Command == E_CommandKind.Mouse)
+                        else if (ct.CommandCategory == "M" && Command == E_CommandKind.Mouse)
                         {
-                            CB_Command.Items.Add(cam.Label);
+                            CB_Command.Items.Add(ct.Label);
                         }
-                        else if (cam.CommandCategory == "I" && Command == E_CommandKind.PanelPosition)
+                        else if (ct.CommandCategory == "I" && Command == E_CommandKind.PanelPosition)
                         {
-                            CB_Command.Items.Add(cam.Label);
+                            CB_Command.Items.Add(ct.Label);
                         }
                     }
                 }
@@ -782,15 +782,11 @@ namespace PanelMaker
         void ShowNextPanel()
         {
             string wFileName = CCommandHLWeb.GetPanelFileName(CB_PsnelKind.Text, ED_PanelKey.Text);
-            Bitmap wImage = null;
-
             // "*" is treated like an empty name: no panel file to preview.
             if (wFileName != "" && wFileName != "*")
             {
                 // The panel image is loaded from the name with ".tbl" appended.
-                wImage = GetPanelImageFileName(wFileName + ".tbl", 1);
-
-                Pict_NextPanel.Image = wImage;
+                Pict_NextPanel.Image = GetPanelImage(wFileName + ".tbl", 1);
                 LB_Message.Text = "移動先パネルイメージ";
             }
             else
@@ -855,7 +851,7 @@ namespace PanelMaker
                 // The character is copied to the button's display text, then a message is posted
                 // so the window redraws it.
                 BPanel.ButtonInfo.DisplayString1 = ED_Moji.Text;
-                NativeMethods.PostMessage(WindowHandle, 1731u, (IntPtr)1, (IntPtr)0);
+                NativeMethods.PostMessage(WindowHandle, 1731u, (IntPtr)1, IntPtr.Zero);
             }
 
         }
