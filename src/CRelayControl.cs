@@ -59,7 +59,7 @@ namespace PanelMaker
                     ioCtl.ST_CTL_OUTPUT[] lst_output = new ioCtl.ST_CTL_OUTPUT[2];
                     ioCtl.ST_CTL_INPUT lst_input = new ioCtl.ST_CTL_INPUT();
                     lst_output[0].Port = 1;
-                    lst_output[0].Data = (Byte)(0);    // port setting
+                    lst_output[0].Data = 0;    // port setting
                     mDevice.ctlInOut(ref lst_input, lst_output, 0);
 
                 }
@@ -183,7 +183,7 @@ namespace PanelMaker
                 ioCtl.ST_CTL_INPUT lst_input = new ioCtl.ST_CTL_INPUT();
                 {
                     lst_output[0].Port = 1;
-                    lst_output[0].Data = (Byte)(0);    // port setting
+                    lst_output[0].Data = 0;    // port setting
                     if (on)
                     {
                         // Bit 7 is set whenever this call turns a relay on, and the current status

@@ -6,10 +6,9 @@ namespace PanelMaker
     /// <summary>
     /// Edits a remote-send command: a name and one RemoconDataItemControl per learned code, in
     /// order. StringList entry 0 is the command's name behind the one-character mark '#'
-    /// ("#" + name): the code does not show it, so it was decided from the label code, which
-    /// shows "Re" + StringList[0].Substring(1) (the name), and from the export, which writes the
-    /// entries in order and puts the TYO port line after entry 0, i.e. before the codes (the mark
-    /// also keeps the table line of an unnamed command non-empty, which the reader needs). Entries
+    /// ("#" + name). The label shows "Re" + StringList[0].Substring(1) (the name); the export
+    /// writes the entries in order and puts the TYO port line after entry 0, before the codes;
+    /// the mark keeps the table line of an unnamed command non-empty, which the reader needs. Entries
     /// 1 and on are the codes as the items keep them ("memo&lt;TAB&gt;code"), so a command with a
     /// code has at least two entries, which the callers demand. StringData is the port of the TYO
     /// remote (PortNum, one digit: the table keeps one character of it); Option is kept as loaded.

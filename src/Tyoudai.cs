@@ -62,7 +62,7 @@ namespace PanelMaker
             serialPort1.Write(buf, 0, 3);
             RcvCount = 0;
             int stTime = Environment.TickCount;
-            bool er = false;
+            bool answered = false;
             OkTyoudai = false;
             // Busy-waits up to 500 ms for the handler to see the two-byte reply; the flag is
             // written on the serial event thread.
@@ -70,13 +70,13 @@ namespace PanelMaker
             {
                 if (OkTyoudai == true)
                 {
-                    er = true;
+                    answered = true;
                     break;
                 }
             }
             serialPort1.Close();
             serialPort1.DataReceived -= checkPort_DataReceived;
-            return er;
+            return answered;
         }
         static private void checkPort_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {

@@ -55,7 +55,7 @@ namespace PanelMakerStubs
             public int FrameLength { get { return Mp3.FrameLength; } }
             public int BitRate { get { return Mp3.BitRate; } }
             public int BitRateIndex { get { return Mp3.BitRateIndex; } }
-            public MpegChannelMode ChannelMode { get { return (MpegChannelMode)(int)Mp3.ChannelMode; } }
+            public MpegChannelMode ChannelMode { get { return (MpegChannelMode)Mp3.ChannelMode; } }
             public int ChannelModeExtension { get { return Mp3.ChannelExtension; } }
             public int SampleCount { get { return Mp3.SampleCount; } }
             public bool HasCrc { get { return Mp3.CrcPresent; } }
