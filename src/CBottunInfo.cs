@@ -180,7 +180,7 @@ namespace PanelMaker
 
         [CategoryAttribute("テキスト1"),
         DisplayName("文字の色")]
-        public Color TextForeColor11
+        public Color TextForeColor1
         {
             get
             {
@@ -258,7 +258,7 @@ namespace PanelMaker
         }
         [CategoryAttribute("テキスト2"),
         DisplayName("文字の色")]
-        public Color TextForeColor12
+        public Color TextForeColor2
         {
             get
             {

@@ -115,8 +115,8 @@ namespace PanelMaker
 			CData.Kaizoudo = new Point();
 			// Converts the scaled bounds back to real pixels. The long cast keeps the product from
 			// overflowing int before the division; for example, 1536 * 125 / 100 = 1920.
-			CData.Kaizoudo.X = (int)(((long)srcW * dpi / 100));
-			CData.Kaizoudo.Y = (int)(((long)srcH * dpi / 100));
+			CData.Kaizoudo.X = (int)((long)srcW * dpi / 100);
+			CData.Kaizoudo.Y = (int)((long)srcH * dpi / 100);
 
 			CPanelKind.Init();
 			foreach (string s in CPanelKind.GetComboItems())

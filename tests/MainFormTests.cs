@@ -71,7 +71,7 @@ public class MainFormTests : TempFolders
             {
                 bi.DisplayString1 = "Hi";
                 bi.TextFont1 = new Font(FontFamily.GenericSansSerif, 14);
-                bi.TextForeColor11 = Color.Red;
+                bi.TextForeColor1 = Color.Red;
                 bi.Padding1 = new Padding(1, 2, 3, 4);
                 bi.BackColor = Color.Yellow;
             }
@@ -88,7 +88,7 @@ public class MainFormTests : TempFolders
         CButtonInfo r = Reload().ButtonInfo1[1];
         Assert.Equal("Hi", r.DisplayString1);
         Assert.Equal(14, r.TextFont1.Size);
-        Assert.Equal(Color.Red.ToArgb(), r.TextForeColor11.ToArgb());
+        Assert.Equal(Color.Red.ToArgb(), r.TextForeColor1.ToArgb());
         Assert.Equal(new Padding(1, 2, 3, 4), r.Padding1);
         Assert.Equal(Color.Yellow.ToArgb(), r.BackColor.ToArgb());
     }
