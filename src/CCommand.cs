@@ -797,7 +797,7 @@ namespace PanelMaker
         {
             string result = "";
             var cm = this.GetCommandKind();
-            string firstSameMacro = "";
+            string defLabel = "";
             string same_kubun = "";
             foreach (var ctt in CCommand.CommandTable)
             {
@@ -809,7 +809,7 @@ namespace PanelMaker
                         {
                             // If more than one sub-less row matches, the last one seen is used as
                             // the fallback.
-                            firstSameMacro = ctt.Label;
+                            defLabel = ctt.Label;
                         }
                         if (ctt.SubCommand == 0 && this.SubCommand == ' ')
                         {
@@ -842,9 +842,9 @@ namespace PanelMaker
                 {
                     result = same_kubun;
                 }
-                else if (firstSameMacro != "")
+                else if (defLabel != "")
                 {
-                    result = firstSameMacro;
+                    result = defLabel;
                 }
             }
             return result;
@@ -921,10 +921,7 @@ namespace PanelMaker
             }
             if (this.Command == 'K')
             {
-                string result = "";
-                string rr = "";
-                rr = GetLabel();
-                return result + rr;
+                return GetLabel();
             }
             if (this.Command == 'F')
             {

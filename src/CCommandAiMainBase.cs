@@ -282,18 +282,15 @@ namespace PanelMaker
 		{
 			if('0' <= Command && Command <= '9')
 			{
-				string lo = "";
 				// Remote commands show "Re" plus their first code string minus its first
 				// character; an empty mStringList throws here.
 				string src = this.mStringList[0];
 
-				lo = "Re" + src.Substring(1);
-				return lo;
+				return "Re" + src.Substring(1);
 			}
-			// 20840 and 12288 are compared as char codes in mSubCommand and Command.
-			if(Command == 20840) // 全角かな
+			if(Command == '全') // 全角かな
 			{
-				if(mSubCommand == 12288) // 全角スペース
+				if(mSubCommand == '\u3000') // 全角スペース
 				{
 					return "全角ｽﾍﾟｰｽ";
 				}
@@ -342,10 +339,7 @@ namespace PanelMaker
             {
                 string key = CData.GetDoujiKeyCode(mOption);
 
-                string title = "";
-                string lb = "";
-                lb = GetLabel();
-                return title + lb + "\r\n" + key;
+                return GetLabel() + "\r\n" + key;
             }
 
 			if(Command == '@' && this.mSubCommand == '_') // 何もしない
@@ -361,7 +355,7 @@ namespace PanelMaker
 			{
 				return E_CommandKind.Remocon;
 			}
-			if(Command == 20840) // 全角かな
+			if(Command == '全') // 全角かな
 			{
 				return E_CommandKind.Moji;
 			}

@@ -329,9 +329,9 @@ namespace PanelMaker
         // ========================================
         protected override string GetCommandDisplayLabel()
 		{
-			if(Command == 20840) // 全角かな
+			if(Command == '全') // 全角かな
 			{
-				if(mSubCommand == 12288) // 全角スペース
+				if(mSubCommand == '\u3000') // 全角スペース
 				{
 					return "全角ｽﾍﾟｰｽ";
 				}
@@ -397,10 +397,7 @@ namespace PanelMaker
 			}
 			if(Command == 'K') // 特殊キー送信
 			{
-				string title = "";
-				string lb = "";
-				lb = GetLabel();
-				return title + lb;
+				return GetLabel();
 			}
 			if(Command == '@' && this.mSubCommand == '_') // 何もしない
 			{
@@ -411,7 +408,7 @@ namespace PanelMaker
         // ========================================
         public override E_CommandKind GetCommandKind()
         {
-			if(Command == 20840) // 全角かな
+			if(Command == '全') // 全角かな
 			{
 				return E_CommandKind.Moji;
 			}
@@ -422,7 +419,6 @@ namespace PanelMaker
 			if(Command == 'B') // 文
 			{
                 // Unlike the other panel, text ending in ".WAV" still counts as plain text here.
-                string fnm = StringData;
                 return E_CommandKind.Tanbun;
 			}
 			if(Command == 'M') // マウス

@@ -224,7 +224,7 @@ namespace PanelMaker
 			{
 				// Assumes at least one string in the list; the first character of that string is
 				// dropped before adding "Re".
-				string dispStr = mStringList[0] as string;
+				string dispStr = mStringList[0];
 				return "Re" + dispStr.Substring(1);
 			}
 			else if ('R' == Command)
@@ -701,10 +701,7 @@ namespace PanelMaker
 			}
 			else if ('K' == Command || 'k' == Command)
 			{
-				string s0 = "";
-				string s1 = "";
-				s1 = GetLabel();
-				return  s0 + s1;
+				return GetLabel();
 			}
 			else if ('F' == Command)
 			{
@@ -1181,9 +1178,7 @@ namespace PanelMaker
 			else if ('K' == Command || 'P' == Command || 'T' == Command)
 			{
 				string s0 = CData.GetDoujiKeyCode(Option);
-				string s1 = "";
-				s1=GetLabel();
-				return  s1 +"\r\n"+ s0;
+				return GetLabel() +"\r\n"+ s0;
 			}
 			else if('J'==Command)
 			{

@@ -147,7 +147,7 @@ namespace PanelMaker
         {
             // Undo passes InitPara itself, so the snapshot is copied only when loading another
             // command; it keeps the state from the first load and undo can be repeated.
-            if ((object)InitPara != (object)cm)
+            if (InitPara != cm)
             {
                 InitPara.Set(cm);
             }
@@ -267,7 +267,7 @@ namespace PanelMaker
         {
             foreach (Panel cpn in CommandPanels)
             {
-                if ((object)cpn == (object)pn)
+                if (cpn == pn)
                 {
                     cpn.Visible = true;
                     // The panels sit at scattered positions in the designer and are moved to one
