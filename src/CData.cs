@@ -455,15 +455,15 @@ namespace PanelMaker
                 }
                 sr.Close();
 
-                string fn;
-                string folder = "";
+                string name1;
+                string name2 = "";
                 StrToken tk = new StrToken(ln);
 
-                fn = tk.GetNext("\t");
-                folder = tk.GetNext("\t");
-                if (folder == null)
+                name1 = tk.GetNext("\t");
+                name2 = tk.GetNext("\t");
+                if (name2 == null)
                 {
-                    folder = fn;
+                    name2 = name1;
                 }
 
                 Bitmap bmp;
@@ -471,11 +471,11 @@ namespace PanelMaker
                 string tfol = Path.GetDirectoryName(tgfnm);
                 if (pnum == 1)
                 {
-                    org = new Bitmap(Path.Combine(tfol, fn));
+                    org = new Bitmap(Path.Combine(tfol, name1));
                 }
                 else
                 {
-                    org = new Bitmap(Path.Combine(tfol, folder));
+                    org = new Bitmap(Path.Combine(tfol, name2));
                 }
                 // Copying to a new Bitmap and disposing the original releases the lock GDI+ keeps
                 // on the source file while a file-loaded Bitmap is alive.
@@ -726,7 +726,7 @@ namespace PanelMaker
                     CwavName.Cwav cwav2 = new CwavName.Cwav();
                     cwav2.loadWav(fn);
 
-                    bool dzensei = false;
+                    bool differs = false;
                     Int16[] s16data2 = cwav2.getWaveData16();
 
                     // Indexes s16data2 by the new file's length, so a backup with fewer samples
@@ -736,12 +736,12 @@ namespace PanelMaker
                     {
                         if (s16data[j] != s16data2[j])
                         {
-                            dzensei = true;
+                            differs = true;
                             break;
                         }
                     }
 
-                    if (dzensei == false)
+                    if (differs == false)
                     {
                         return;
                     }

@@ -67,7 +67,6 @@ namespace PanelMaker
 
         private static bool DeleteFolderSub(string fnm)
         {
-            bool bret = true;
             try
             {
                 foreach (string flnm in Directory.GetDirectories(fnm))
@@ -89,7 +88,7 @@ namespace PanelMaker
                 return false;
             }
 
-            return bret;
+            return true;
         }
 
         /// <summary>
@@ -219,7 +218,6 @@ namespace PanelMaker
         /// </summary>
         public static int FloodFill4(Bitmap bmp, Point point, Color fillcolor, byte colormask)
         {
-            int ret = 0;
             LockBitsBuff buff = new LockBitsBuff(bmp);
             int width = buff.Width;
             int height = buff.Height;
@@ -271,7 +269,7 @@ namespace PanelMaker
             }
             buff.UpdateBitmap();
             buff.Unlock();
-            return ret;
+            return 0;
         }
 
 	}

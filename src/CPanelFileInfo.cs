@@ -279,7 +279,7 @@ namespace PanelMaker
                     // 1*3+1 = 4.
                     if (x < oldx)
                     {
-                        int pos = (y * oldx + x);
+                        int pos = y * oldx + x;
                         this.ButtonInfo1[i] = oldbt1[pos];
                         this.ButtonInfo2[i] = oldbt2[pos];
                     }
@@ -309,7 +309,7 @@ namespace PanelMaker
                     {
                         // Shifted by one column. With new XCount 4 and old XCount 3, i 5 is (1,1),
                         // which reads old (0,1) = 4.
-                        int pos = (y * oldx + x - 1);
+                        int pos = y * oldx + x - 1;
                         this.ButtonInfo1[i] = oldbt1[pos];
                         this.ButtonInfo2[i] = oldbt2[pos];
                     }
@@ -377,7 +377,7 @@ namespace PanelMaker
 
                     // With old XCount 4 and new XCount 3, i 4 is (1,1), which reads old index
                     // 1*4+1 = 5. The last old column is never read.
-                    int pos = (y * oldx + x);
+                    int pos = y * oldx + x;
                     this.ButtonInfo1[i] = oldbt1[pos];
                     this.ButtonInfo2[i] = oldbt2[pos];
                     this.ButtonInfo1[i].Position = i;
@@ -389,7 +389,7 @@ namespace PanelMaker
                     int y = i / this.XCount;
 
                     // The extra +1 skips old column 0. i 4 at (1,1) reads old index 6.
-                    int pos = (y * oldx + x + 1);
+                    int pos = y * oldx + x + 1;
                     this.ButtonInfo1[i] = oldbt1[pos];
                     this.ButtonInfo2[i] = oldbt2[pos];
                     this.ButtonInfo1[i].Position = i;
@@ -806,7 +806,7 @@ namespace PanelMaker
                                 int r = p / 256 / 256;
                                 p = p % (256 * 256);
                                 int g = p / 256;
-                                p = p % (256);
+                                p = p % 256;
                                 int b = p;
                                 BackColor = Color.FromArgb(r, g, b);
                             }
@@ -832,7 +832,7 @@ namespace PanelMaker
                                 switch (xml.NodeType)
                                 {
                                     case XmlNodeType.Element:
-                                        int num = (-1);
+                                        int num = -1;
                                         if (xml.Name == "Text")
                                         {
                                             Temp = GetAttributes(xml);
@@ -840,7 +840,7 @@ namespace PanelMaker
                                             Color fc = Color.Black;
                                             // These defaults apply to any attribute that is
                                             // missing from the Text element.
-                                            string f_name = "Mayrio UI";
+                                            string f_name = "Meiryo UI";
                                             float f_size = 9.0F;
                                             FontStyle f_style = FontStyle.Regular;
                                             Padding t_padding = new Padding(0);
@@ -859,7 +859,7 @@ namespace PanelMaker
                                                 int r = p / 256 / 256;
                                                 p = p % (256 * 256);
                                                 int g = p / 256;
-                                                p = p % (256);
+                                                p = p % 256;
                                                 int b = p;
                                                 fc = Color.FromArgb(r, g, b);
                                             }
@@ -945,8 +945,7 @@ namespace PanelMaker
                 if (System.IO.File.Exists(fnm + ".bkup")) System.IO.File.Delete(fnm + ".bkup");
             }
             System.IO.StreamWriter sw = new System.IO.StreamWriter(fnm, false);
-            XmlTextWriter xml = null;
-            xml = new XmlTextWriter(sw);
+            XmlTextWriter xml = new XmlTextWriter(sw);
             xml.Formatting = Formatting.Indented;
             xml.WriteStartDocument();
             xml.WriteStartElement("PanelInfo");
@@ -1018,7 +1017,7 @@ namespace PanelMaker
             {
                 // The IME mode is written only for HL_WinCtrl, and only when it is non-zero. On
                 // load, a missing value leaves ImeMode unchanged.
-                if (this.ImeMode != 0)
+                if (this.ImeMode != E_SetIme.none)
                 {
                     xml.WriteAttributeString("ImeMode", System.Convert.ToInt32(this.ImeMode).ToString());
                 }
@@ -1041,7 +1040,7 @@ namespace PanelMaker
                     {
                         xml.WriteStartElement("VerticalSound");
                         xml.WriteAttributeString("Num", q.ToString());
-                        xml.WriteAttributeString("Name", vs[(q)]);
+                        xml.WriteAttributeString("Name", vs[q]);
                         xml.WriteEndElement();
                     }
                 }
@@ -1054,7 +1053,7 @@ namespace PanelMaker
                         {
                             xml.WriteStartElement("HorizonSound");
                             xml.WriteAttributeString("Num", q.ToString());
-                            xml.WriteAttributeString("Name", vs[(q)]);
+                            xml.WriteAttributeString("Name", vs[q]);
                             xml.WriteEndElement();
                         }
                     }

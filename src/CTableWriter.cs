@@ -9,7 +9,7 @@ namespace PanelMaker
 {
     /// <summary>
     /// Export of a project as a panel table (.tbl) with its panel images and read-aloud sounds, in
-    /// the form the table import reads (../shared/tbl-format.md).
+    /// the form the table import reads.
     /// </summary>
     public static class CTableWriter
     {

@@ -97,15 +97,15 @@ namespace PanelMaker
                         // Today minus DayOfWeek is the most recent Sunday at midnight, because
                         // Sunday is 0. Weeks therefore run from Sunday. On a Wednesday, 今週 starts
                         // three days back and 先週 starts ten days back.
-                        if (Today.AddDays(-(int)(Today.DayOfWeek)) <= dt)
+                        if (Today.AddDays(-(int)Today.DayOfWeek) <= dt)
                         {
                             s = "今週";
                         }
-                        else if (Today.AddDays(-(int)(Today.DayOfWeek) - 7) <= dt)
+                        else if (Today.AddDays(-(int)Today.DayOfWeek - 7) <= dt)
                         {
                             s = "先週";
                         }
-                        else if (Today.AddDays(-(int)(Today.DayOfWeek) - 14) <= dt)
+                        else if (Today.AddDays(-(int)Today.DayOfWeek - 14) <= dt)
                         {
                             s = "先々週";
                         }
@@ -348,7 +348,7 @@ namespace PanelMaker
         /// </summary>
         static private int Compare(CUData a, CUData b)
         {
-            // ピンの状態が same なら日付の大きい順に
+            // ピンの状態が同じなら日付の大きい順に
 
             if (a.Pin == b.Pin)
             {
