@@ -84,7 +84,6 @@ namespace PanelMaker
         {
             // A click beside the image has no pixel to fill.
             if (pt.X < 0 || pt.Y < 0 || pt.X >= MemoryBMP.Width || pt.Y >= MemoryBMP.Height) return;
-            Color cc = MemoryBMP.GetPixel(pt.X, pt.Y);
 
             // Paints the connected region around pt with the marker colour using tolerance 240,
             // and the next line makes it transparent.
@@ -179,15 +178,15 @@ namespace PanelMaker
             }
 
 
-            Graphics ggg = Graphics.FromImage(MemoryBMP);
+            Graphics gg = Graphics.FromImage(MemoryBMP);
 
             // The near-white (255,255,254) background is the shared marker colour: it fills areas
             // the image does not cover, flood fill paints with it, and MakeTransparent later turns
             // it clear, so real pixels of exactly this colour also become transparent.
-            ggg.Clear(Color.FromArgb(255, 255, 254));
-            ggg.DrawImage(img, new System.Drawing.Rectangle(0, 0, Width, Height), 
+            gg.Clear(Color.FromArgb(255, 255, 254));
+            gg.DrawImage(img, new System.Drawing.Rectangle(0, 0, Width, Height), 
                 new System.Drawing.Rectangle(0, 0, Width, Height), GraphicsUnit.Pixel);
-            ggg.Dispose();
+            gg.Dispose();
 
             ZeroPoint.X = 0;
             ZeroPoint.Y = 0;
@@ -249,13 +248,12 @@ namespace PanelMaker
 
             gg.Clear(Color.FromArgb(255, 255, 254));
 
-            GraphicsUnit guUnit = GraphicsUnit.Pixel;
             double zz = 100.0 / Zoom;
 
             int w = (int)(Width / zz);
             int h = (int)(Height / zz);
 
-            gg.DrawImage(MemoryBMP, new System.Drawing.Rectangle(x, y,w, h), 0, 0, Width,Height, guUnit);
+            gg.DrawImage(MemoryBMP, new System.Drawing.Rectangle(x, y,w, h), 0, 0, Width,Height, GraphicsUnit.Pixel);
             gg.Dispose();
 
             WorkBmp.MakeTransparent(Color.FromArgb(255, 255, 254));

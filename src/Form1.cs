@@ -1712,7 +1712,7 @@ namespace PanelMaker
 			catch
 			{
 			}
-			EditImageForm	em = new EditImageForm("$$$$$$$$$$");
+			EditImageForm	em = new EditImageForm(EditImageForm.SansyouName);
 			em.Init();
 			if(em.ShowDialog() == DialogResult.OK)
 			{

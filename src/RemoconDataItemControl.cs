@@ -10,7 +10,7 @@ namespace PanelMaker
     /// </summary>
     public class RemoconDataItemControl : System.Windows.Forms.UserControl
     {
-        private int SClunt;
+        private int RcvCount;
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.TextBox ED_Memo;
@@ -80,9 +80,7 @@ namespace PanelMaker
                 ReceiveFromBTOForm rf = new ReceiveFromBTOForm();
                 if (rf.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    String s;
-                    s = rf.ReceiveData;
-                    LB_Data.Text = s;
+                    LB_Data.Text = rf.ReceiveData;
                 }
                 rf.Dispose();
             }
@@ -91,9 +89,7 @@ namespace PanelMaker
                 RecieveFormTyoudai rf = new RecieveFormTyoudai();
                 if (rf.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    String s;
-                    s = rf.RetData;
-                    LB_Data.Text = s;
+                    LB_Data.Text = rf.RetData;
                 }
                 rf.Dispose();
 
@@ -103,9 +99,7 @@ namespace PanelMaker
                 RecieveFromNandemoForm rf = new RecieveFromNandemoForm();
                 if (rf.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    String s;
-                    s = rf.RetData;
-                    LB_Data.Text = s;
+                    LB_Data.Text = rf.RetData;
                 }
                 else
                 {
@@ -135,13 +129,13 @@ namespace PanelMaker
         }
 
         /// <summary>
-        /// SClunt counts DataReceived events on this port. On the first event, two incoming bytes
+        /// RcvCount counts DataReceived events on this port. On the first event, two incoming bytes
         /// are consumed, then the code text is sent as bytes. On every later event, two bytes are
         /// consumed, then the port closes after 600 ms.
         /// </summary>
         private void serialPort1_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
-            if (SClunt == 0)
+            if (RcvCount == 0)
             {
                 string s;
                 int c;
@@ -175,7 +169,7 @@ namespace PanelMaker
                 System.Threading.Thread.Sleep(600);
                 serialPort1.Close();
             }
-            SClunt++;
+            RcvCount++;
         }
 
         /// <summary> 使用中のリソースをすべてクリーンアップします。</summary>

@@ -72,8 +72,8 @@ namespace PanelMaker
             this.Controls.Add(this.panel1);
             this.Name = "SelectTableForm";
             this.Text = "パネル選択";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.SelectStampForm_FormClosing);
-            this.Load += new System.EventHandler(this.SelectStanpForm_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.SelectTableForm_FormClosing);
+            this.Load += new System.EventHandler(this.SelectTableForm_Load);
             this.panel1.ResumeLayout(false);
             this.ResumeLayout(false);
         }

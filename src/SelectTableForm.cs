@@ -159,7 +159,7 @@ namespace PanelMaker
             return "";
         }
 
-        private void SelectStanpForm_Load(object sender, EventArgs e)
+        private void SelectTableForm_Load(object sender, EventArgs e)
         {
             SetFolderTree();
         }
@@ -214,8 +214,7 @@ namespace PanelMaker
                     bt.Height = 100;
                     bt.BackgroundImageLayout = ImageLayout.Zoom;
                     // The bitmap keeps the file open until it is disposed here or in FormClosing.
-                    Bitmap img = new Bitmap(file);
-                    bt.BackgroundImage = img;
+                    bt.BackgroundImage = new Bitmap(file);
                     bt.Tag = file;
                     TablePanel.Controls.Add(bt);
                 }
@@ -249,8 +248,7 @@ namespace PanelMaker
                         bt.Width = 100;
                         bt.Height = 100;
                         bt.BackgroundImageLayout = ImageLayout.Zoom;
-                        Bitmap img = CData.GetTableImage(name, 1);
-                        bt.BackgroundImage = img;
+                        bt.BackgroundImage = CData.GetTableImage(name, 1);
                         bt.Tag = name;
                         TablePanel.Controls.Add(bt);
                     }
@@ -279,7 +277,7 @@ namespace PanelMaker
         /// <summary>
         /// Releases the preview bitmaps and their files when the dialog closes.
         /// </summary>
-        private void SelectStampForm_FormClosing(object sender, FormClosingEventArgs e)
+        private void SelectTableForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             foreach (Control con in new System.Collections.ArrayList(TablePanel.Controls))
             {

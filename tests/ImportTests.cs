@@ -324,7 +324,7 @@ public class ImportTests : TempFolders
             Assert.All(old, c => Assert.True(c.IsDisposed));
             var shown = panel.Controls.Cast<Control>().ToList();
             Assert.Equal(3, shown.Count);
-            Call(s, "SelectStampForm_FormClosing", null, null);
+            Call(s, "SelectTableForm_FormClosing", null, null);
             Assert.All(shown, c => Assert.True(c.IsDisposed));
         }
     }
