@@ -247,7 +247,7 @@ namespace PanelMaker {
                     break;
 
                 case E_CommandKind.ChangePanel:
-                    // An empty file kind means the chosen panel kind and key name no panel, so the
+                    // An empty panel code means the chosen panel kind and key name no panel, so the
                     // key box is marked.
                     string panelCode = CCommandAiKeyboard.GetPanelFileName(this.CB_PsnelKind.Text, this.ED_PanelKey.Text);
                     if (panelCode != "") {
